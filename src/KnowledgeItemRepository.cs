@@ -445,8 +445,8 @@ namespace DbSql
                     strSql.Append(" BEGIN ");
                     strSql.Append(AddSqlForValue(model));
                     strSql.Append(" END;");
-                    arrayList.Add(strSql.ToString().Trim(';'));
                 }
+                arrayList.Add(strSql.ToString().Trim(';'));
             }
             return arrayList;
         }
