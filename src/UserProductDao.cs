@@ -132,7 +132,7 @@ namespace DbSql
         {
             UserProduct models = null;
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select * from " + ConfigSetting._US + ".dbo.sj_yw_yhxx_cp where 1 = 1 and yhid='" + SqlText(yhid) + "' and dwid='" + SqlText(dwid) + "' and cpid='" + SqlText(cpid) + "'");
+            strSql.Append("select * from " + ConfigSetting._US + ".dbo.sj_yw_yhxx_cp where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and dwid='" + SqlText(dwid) + "' and cpid='" + SqlText(cpid) + "'");
             using (DbDataReader Reader = DbHelper.ExecuteReader(strSql.ToString()))
             {
                 if (Reader.Read())
@@ -156,7 +156,7 @@ namespace DbSql
         {
             List<UserProduct> modelList = new List<UserProduct>();
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select *,dwid as 'key' from " + ConfigSetting._US + ".dbo.sj_yw_yhxx_cp where 1 = 1 and yhid='" + SqlText(yhid) + "' " + strWhere);
+            strSql.Append("select *,dwid as 'key' from " + ConfigSetting._US + ".dbo.sj_yw_yhxx_cp where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' " + strWhere);
             DataTable dt = DbHelper.Query(strSql.ToString()).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)
@@ -172,7 +172,7 @@ namespace DbSql
         public static bool Exists(string yhid, string dwid, string cpid)
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select count(1) from " + ConfigSetting._US + ".dbo.sj_yw_yhxx_cp where 1 = 1 and yhid='" + SqlText(yhid) + "' and dwid='" + SqlText(dwid) + "' and cpid='" + SqlText(cpid) + "'");
+            strSql.Append("select count(1) from " + ConfigSetting._US + ".dbo.sj_yw_yhxx_cp where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and dwid='" + SqlText(dwid) + "' and cpid='" + SqlText(cpid) + "'");
             object obj = DbHelper.GetSingle(strSql.ToString());
             if (obj == null)
             {
