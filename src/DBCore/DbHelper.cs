@@ -39,7 +39,7 @@ namespace DBCore
         /// <summary>
         /// 建立命令:MySql 时把 SQL Server 写法换成 MySql 写法,参数依次为 @p0、@p1 ...
         /// </summary>
-        private static DbCommand Command(DbConnection conn, string sql, object[] values)
+        private static DbCommand Command(DbConnection conn, string sql, params object[] values)
         {
             DbCommand cmd = conn.CreateCommand();
             if (ConfigSetting._providerName == "MySql.Data.MySqlClient")
@@ -65,7 +65,7 @@ namespace DBCore
             DbConnection conn = Open();
             try
             {
-                return Command(conn, sql, new object[0]).ExecuteReader(CommandBehavior.CloseConnection);
+                return Command(conn, sql).ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch
             {
@@ -93,7 +93,7 @@ namespace DBCore
         {
             using (DbConnection conn = Open())
             {
-                object obj = Command(conn, sql, new object[0]).ExecuteScalar();
+                object obj = Command(conn, sql).ExecuteScalar();
                 return obj is DBNull ? null : obj;
             }
         }
@@ -105,7 +105,7 @@ namespace DBCore
         {
             using (DbConnection conn = Open())
             {
-                return Command(conn, sql, new object[0]).ExecuteNonQuery();
+                return Command(conn, sql).ExecuteNonQuery();
             }
         }
 
@@ -121,7 +121,7 @@ namespace DBCore
                 {
                     foreach (string sql in sqlList)
                     {
-                        DbCommand cmd = Command(conn, sql, new object[0]);
+                        DbCommand cmd = Command(conn, sql);
                         cmd.Transaction = tran;
                         cmd.ExecuteNonQuery();
                     }
