@@ -82,6 +82,8 @@ namespace DbSql.Tests
             Delete(KeyValues(a));
             Assert.Null(Get(KeyValues(a)));
             Assert.False(Exists(KeyValues(a)));
+            // insert-or-update of a deleted record is refused, not passed over in silence
+            Assert.ThrowsAny<Exception>(() => DBCore.DbHelper.ExecuteSqlTran(InsertUpdate(new List<T> { stored })));
         }
 
         /// <summary>
