@@ -392,8 +392,8 @@ namespace DbSql
             StringBuilder strSql = new StringBuilder();
             if (DBCore.ConfigSetting._providerName == "MySql.Data.MySqlClient")
             {
-                var models = GetModel(model.yhid, model.zsid);
-                if (models == null)
+                var oldModel = GetModel(model.yhid, model.zsid);
+                if (oldModel == null)
                 {
                     strSql.Append(AddSqlForValue(model));
                 }
@@ -425,8 +425,8 @@ namespace DbSql
                 StringBuilder strSql = new StringBuilder();
                 if (DBCore.ConfigSetting._providerName == "MySql.Data.MySqlClient")
                 {
-                    var models = GetModel(model.yhid, model.zsid);
-                    if (models == null)
+                    var oldModel = GetModel(model.yhid, model.zsid);
+                    if (oldModel == null)
                     {
                         strSql.Append(AddSqlForValue(model));
                     }
@@ -496,135 +496,135 @@ namespace DbSql
         {
             JArray rzArr = new JArray();
             //操作前数据
-            var models = GetModel(model.yhid, model.zsid);
-            if (models != null)
+            var oldModel = GetModel(model.yhid, model.zsid);
+            if (oldModel != null)
             {
                 JArray fileArr = DBCore.DbWrite.fileArr("dm_zsk");
                 JObject rzObjPub = RzPubModel(model, status, rzbz, Czy);
                 //主键
-                if(models.yhid != model.yhid)
+                if(oldModel.yhid != model.yhid)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("yhid",fileArr,models.yhid, model.yhid,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("yhid",fileArr,oldModel.yhid, model.yhid,rzObjPub,Czy.dwid));
                 }
-                if(models.zsid != model.zsid)
+                if(oldModel.zsid != model.zsid)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("zsid",fileArr,models.zsid, model.zsid,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("zsid",fileArr,oldModel.zsid, model.zsid,rzObjPub,Czy.dwid));
                 }
-                if(models.title != model.title)
+                if(oldModel.title != model.title)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("title",fileArr,models.title, model.title,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("title",fileArr,oldModel.title, model.title,rzObjPub,Czy.dwid));
                 }
-                if(models.description != model.description)
+                if(oldModel.description != model.description)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("description",fileArr,models.description, model.description,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("description",fileArr,oldModel.description, model.description,rzObjPub,Czy.dwid));
                 }
-                if(models.xh != model.xh)
+                if(oldModel.xh != model.xh)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("xh",fileArr,models.xh, model.xh,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("xh",fileArr,oldModel.xh, model.xh,rzObjPub,Czy.dwid));
                 }
-                if(models.groupid != model.groupid)
+                if(oldModel.groupid != model.groupid)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("groupid",fileArr,models.groupid, model.groupid,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("groupid",fileArr,oldModel.groupid, model.groupid,rzObjPub,Czy.dwid));
                 }
-                if(models.groupname != model.groupname)
+                if(oldModel.groupname != model.groupname)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("groupname",fileArr,models.groupname, model.groupname,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("groupname",fileArr,oldModel.groupname, model.groupname,rzObjPub,Czy.dwid));
                 }
-                if(models.code != model.code)
+                if(oldModel.code != model.code)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("code",fileArr,models.code, model.code,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("code",fileArr,oldModel.code, model.code,rzObjPub,Czy.dwid));
                 }
-                if(models.badge != model.badge)
+                if(oldModel.badge != model.badge)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("badge",fileArr,models.badge, model.badge,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("badge",fileArr,oldModel.badge, model.badge,rzObjPub,Czy.dwid));
                 }
-                if(models.liststyle != model.liststyle)
+                if(oldModel.liststyle != model.liststyle)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("liststyle",fileArr,models.liststyle, model.liststyle,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("liststyle",fileArr,oldModel.liststyle, model.liststyle,rzObjPub,Czy.dwid));
                 }
-                if(models.viewimgurl != model.viewimgurl)
+                if(oldModel.viewimgurl != model.viewimgurl)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("viewimgurl",fileArr,models.viewimgurl, model.viewimgurl,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("viewimgurl",fileArr,oldModel.viewimgurl, model.viewimgurl,rzObjPub,Czy.dwid));
                 }
-                if(models.keywords != model.keywords)
+                if(oldModel.keywords != model.keywords)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("keywords",fileArr,models.keywords, model.keywords,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("keywords",fileArr,oldModel.keywords, model.keywords,rzObjPub,Czy.dwid));
                 }
-                if(models.author != model.author)
+                if(oldModel.author != model.author)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("author",fileArr,models.author, model.author,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("author",fileArr,oldModel.author, model.author,rzObjPub,Czy.dwid));
                 }
-                if(models.tags != model.tags)
+                if(oldModel.tags != model.tags)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("tags",fileArr,models.tags, model.tags,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("tags",fileArr,oldModel.tags, model.tags,rzObjPub,Czy.dwid));
                 }
-                if(models.tags_id != model.tags_id)
+                if(oldModel.tags_id != model.tags_id)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("tags_id",fileArr,models.tags_id, model.tags_id,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("tags_id",fileArr,oldModel.tags_id, model.tags_id,rzObjPub,Czy.dwid));
                 }
-                if(models.tags_pid != model.tags_pid)
+                if(oldModel.tags_pid != model.tags_pid)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("tags_pid",fileArr,models.tags_pid, model.tags_pid,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("tags_pid",fileArr,oldModel.tags_pid, model.tags_pid,rzObjPub,Czy.dwid));
                 }
-                if(models.publistime != model.publistime)
+                if(oldModel.publistime != model.publistime)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("publistime",fileArr,models.publistime, model.publistime,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("publistime",fileArr,oldModel.publistime, model.publistime,rzObjPub,Czy.dwid));
                 }
-                if(models.xqph != model.xqph)
+                if(oldModel.xqph != model.xqph)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("xqph",fileArr,models.xqph, model.xqph,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("xqph",fileArr,oldModel.xqph, model.xqph,rzObjPub,Czy.dwid));
                 }
-                if(models.wzzl != model.wzzl)
+                if(oldModel.wzzl != model.wzzl)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("wzzl",fileArr,models.wzzl, model.wzzl,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("wzzl",fileArr,oldModel.wzzl, model.wzzl,rzObjPub,Czy.dwid));
                 }
-                if(models.ydsc != model.ydsc)
+                if(oldModel.ydsc != model.ydsc)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("ydsc",fileArr,models.ydsc, model.ydsc,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("ydsc",fileArr,oldModel.ydsc, model.ydsc,rzObjPub,Czy.dwid));
                 }
-                if(models.sjph != model.sjph)
+                if(oldModel.sjph != model.sjph)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("sjph",fileArr,models.sjph, model.sjph,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("sjph",fileArr,oldModel.sjph, model.sjph,rzObjPub,Czy.dwid));
                 }
-                if(models.sfyc != model.sfyc)
+                if(oldModel.sfyc != model.sfyc)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("sfyc",fileArr,models.sfyc, model.sfyc,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("sfyc",fileArr,oldModel.sfyc, model.sfyc,rzObjPub,Czy.dwid));
                 }
-                if(models.yc_author != model.yc_author)
+                if(oldModel.yc_author != model.yc_author)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("yc_author",fileArr,models.yc_author, model.yc_author,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("yc_author",fileArr,oldModel.yc_author, model.yc_author,rzObjPub,Czy.dwid));
                 }
-                if(models.ty != model.ty)
+                if(oldModel.ty != model.ty)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("ty",fileArr,models.ty, model.ty,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("ty",fileArr,oldModel.ty, model.ty,rzObjPub,Czy.dwid));
                 }
-                if(models.dwid != model.dwid)
+                if(oldModel.dwid != model.dwid)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("dwid",fileArr,models.dwid, model.dwid,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("dwid",fileArr,oldModel.dwid, model.dwid,rzObjPub,Czy.dwid));
                 }
-                if(models.bz != model.bz)
+                if(oldModel.bz != model.bz)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("bz",fileArr,models.bz, model.bz,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("bz",fileArr,oldModel.bz, model.bz,rzObjPub,Czy.dwid));
                 }
-                if(models.zt != model.zt)
+                if(oldModel.zt != model.zt)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("zt",fileArr,models.zt, model.zt,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("zt",fileArr,oldModel.zt, model.zt,rzObjPub,Czy.dwid));
                 }
-                if(models.cjrq != model.cjrq)
+                if(oldModel.cjrq != model.cjrq)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("cjrq",fileArr,models.cjrq, model.cjrq,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("cjrq",fileArr,oldModel.cjrq, model.cjrq,rzObjPub,Czy.dwid));
                 }
-                if(models.cjr != model.cjr)
+                if(oldModel.cjr != model.cjr)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("cjr",fileArr,models.cjr, model.cjr,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("cjr",fileArr,oldModel.cjr, model.cjr,rzObjPub,Czy.dwid));
                 }
-                if(models.cjrid != model.cjrid)
+                if(oldModel.cjrid != model.cjrid)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("cjrid",fileArr,models.cjrid, model.cjrid,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("cjrid",fileArr,oldModel.cjrid, model.cjrid,rzObjPub,Czy.dwid));
                 }
-                if(models.last_modified != model.last_modified)
+                if(oldModel.last_modified != model.last_modified)
                 {
-                    rzArr.Add(DBCore.DbWrite.RzObjWrite("last_modified",fileArr,models.last_modified, model.last_modified,rzObjPub,Czy.dwid));
+                    rzArr.Add(DBCore.DbWrite.RzObjWrite("last_modified",fileArr,oldModel.last_modified, model.last_modified,rzObjPub,Czy.dwid));
                 }
             }
             return rzArr;

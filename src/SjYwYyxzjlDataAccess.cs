@@ -359,46 +359,46 @@ namespace DbSql
         public static JArray RzWrite(sj_yw_yyxzjl model, string status, string rzbz, loginCzy Czy)
         {
             JArray arr = new JArray();
-            sj_yw_yyxzjl newmodel = GetModel(model.yhid, model.xzid);
-            if (newmodel != null)
+            sj_yw_yyxzjl oldModel = GetModel(model.yhid, model.xzid);
+            if (oldModel != null)
             {
                 JArray fileArr = DBCore.DbWrite.fileArr("sj_yw_yyxzjl");
                 JObject pub = RzPubModel(model, status, rzbz, Czy);
-                if (model.yhid != newmodel.yhid)
+                if (model.yhid != oldModel.yhid)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("yhid", fileArr, newmodel.yhid, model.yhid, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("yhid", fileArr, oldModel.yhid, model.yhid, pub, Czy.dwid));
                 }
-                if (model.xzid != newmodel.xzid)
+                if (model.xzid != oldModel.xzid)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("xzid", fileArr, newmodel.xzid, model.xzid, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("xzid", fileArr, oldModel.xzid, model.xzid, pub, Czy.dwid));
                 }
-                if (model.sjid != newmodel.sjid)
+                if (model.sjid != oldModel.sjid)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("sjid", fileArr, newmodel.sjid, model.sjid, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("sjid", fileArr, oldModel.sjid, model.sjid, pub, Czy.dwid));
                 }
-                if (model.xzrq != newmodel.xzrq)
+                if (model.xzrq != oldModel.xzrq)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("xzrq", fileArr, newmodel.xzrq, model.xzrq, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("xzrq", fileArr, oldModel.xzrq, model.xzrq, pub, Czy.dwid));
                 }
-                if (model.xzr != newmodel.xzr)
+                if (model.xzr != oldModel.xzr)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("xzr", fileArr, newmodel.xzr, model.xzr, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("xzr", fileArr, oldModel.xzr, model.xzr, pub, Czy.dwid));
                 }
-                if (model.xzrid != newmodel.xzrid)
+                if (model.xzrid != oldModel.xzrid)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("xzrid", fileArr, newmodel.xzrid, model.xzrid, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("xzrid", fileArr, oldModel.xzrid, model.xzrid, pub, Czy.dwid));
                 }
-                if (model.bz != newmodel.bz)
+                if (model.bz != oldModel.bz)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("bz", fileArr, newmodel.bz, model.bz, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("bz", fileArr, oldModel.bz, model.bz, pub, Czy.dwid));
                 }
-                if (model.zt != newmodel.zt)
+                if (model.zt != oldModel.zt)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("zt", fileArr, newmodel.zt, model.zt, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("zt", fileArr, oldModel.zt, model.zt, pub, Czy.dwid));
                 }
-                if (model.last_modified != newmodel.last_modified)
+                if (model.last_modified != oldModel.last_modified)
                 {
-                    arr.Add(DBCore.DbWrite.RzObjWrite("last_modified", fileArr, newmodel.last_modified, model.last_modified, pub, Czy.dwid));
+                    arr.Add(DBCore.DbWrite.RzObjWrite("last_modified", fileArr, oldModel.last_modified, model.last_modified, pub, Czy.dwid));
                 }
             }
             return arr;

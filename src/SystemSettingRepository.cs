@@ -470,29 +470,29 @@ strSql.Append(" where 1=1 and zt= 0 and sjid=" + SetFieldValue.GetStringFieldVal
         public static JArray RzWrite(SystemSetting model, string status, string rzbz, loginCzy Czy)
         {
 			JArray rzarr = new JArray();
-            var newModel = GetModel(model.sjid, model.yhid);
+            var oldModel = GetModel(model.sjid, model.yhid);
 
-            if (newModel != null)
+            if (oldModel != null)
 			{
 				JArray FileArr = DbWrite.fileArr("bz_xtsz");
 				JObject _rzObj = RzPubModel(model, status, rzbz, Czy);
 
-				if (model.yhid != newModel.yhid) rzarr.Add(DbWrite.RzObjWrite("yhid",FileArr, newModel.yhid, model.yhid, _rzObj, Czy.dwid));
-				if (model.sjid != newModel.sjid) rzarr.Add(DbWrite.RzObjWrite("sjid",FileArr, newModel.sjid, model.sjid, _rzObj, Czy.dwid));
-				if (model.yyid != newModel.yyid) rzarr.Add(DbWrite.RzObjWrite("yyid",FileArr, newModel.yyid, model.yyid, _rzObj, Czy.dwid));
-				if (model.yycx != newModel.yycx) rzarr.Add(DbWrite.RzObjWrite("yycx",FileArr, newModel.yycx, model.yycx, _rzObj, Czy.dwid));
-				if (model.dm != newModel.dm) rzarr.Add(DbWrite.RzObjWrite("dm",FileArr, newModel.dm, model.dm, _rzObj, Czy.dwid));
-				if (model.mc != newModel.mc) rzarr.Add(DbWrite.RzObjWrite("mc",FileArr, newModel.mc, model.mc, _rzObj, Czy.dwid));
-				if (model.ty != newModel.ty) rzarr.Add(DbWrite.RzObjWrite("ty",FileArr, newModel.ty, model.ty, _rzObj, Czy.dwid));
-				if (model.xs != newModel.xs) rzarr.Add(DbWrite.RzObjWrite("xs",FileArr, newModel.xs, model.xs, _rzObj, Czy.dwid));
-				if (model.gd != newModel.gd) rzarr.Add(DbWrite.RzObjWrite("gd",FileArr, newModel.gd, model.gd, _rzObj, Czy.dwid));
-				if (model.lx != newModel.lx) rzarr.Add(DbWrite.RzObjWrite("lx",FileArr, newModel.lx, model.lx, _rzObj, Czy.dwid));
-				if (model.dqz != newModel.dqz) rzarr.Add(DbWrite.RzObjWrite("dqz",FileArr, newModel.dqz, model.dqz, _rzObj, Czy.dwid));
-				if (model.mrz != newModel.mrz) rzarr.Add(DbWrite.RzObjWrite("mrz",FileArr, newModel.mrz, model.mrz, _rzObj, Czy.dwid));
-				if (model.qzfw != newModel.qzfw) rzarr.Add(DbWrite.RzObjWrite("qzfw",FileArr, newModel.qzfw, model.qzfw, _rzObj, Czy.dwid));
-				if (model.bz != newModel.bz) rzarr.Add(DbWrite.RzObjWrite("bz",FileArr, newModel.bz, model.bz, _rzObj, Czy.dwid));
-				if (model.zt != newModel.zt) rzarr.Add(DbWrite.RzObjWrite("zt",FileArr, newModel.zt, model.zt, _rzObj, Czy.dwid));
-				if (model.last_modified != newModel.last_modified) rzarr.Add(DbWrite.RzObjWrite("last_modified",FileArr, newModel.last_modified, model.last_modified, _rzObj, Czy.dwid));
+				if (model.yhid != oldModel.yhid) rzarr.Add(DbWrite.RzObjWrite("yhid",FileArr, oldModel.yhid, model.yhid, _rzObj, Czy.dwid));
+				if (model.sjid != oldModel.sjid) rzarr.Add(DbWrite.RzObjWrite("sjid",FileArr, oldModel.sjid, model.sjid, _rzObj, Czy.dwid));
+				if (model.yyid != oldModel.yyid) rzarr.Add(DbWrite.RzObjWrite("yyid",FileArr, oldModel.yyid, model.yyid, _rzObj, Czy.dwid));
+				if (model.yycx != oldModel.yycx) rzarr.Add(DbWrite.RzObjWrite("yycx",FileArr, oldModel.yycx, model.yycx, _rzObj, Czy.dwid));
+				if (model.dm != oldModel.dm) rzarr.Add(DbWrite.RzObjWrite("dm",FileArr, oldModel.dm, model.dm, _rzObj, Czy.dwid));
+				if (model.mc != oldModel.mc) rzarr.Add(DbWrite.RzObjWrite("mc",FileArr, oldModel.mc, model.mc, _rzObj, Czy.dwid));
+				if (model.ty != oldModel.ty) rzarr.Add(DbWrite.RzObjWrite("ty",FileArr, oldModel.ty, model.ty, _rzObj, Czy.dwid));
+				if (model.xs != oldModel.xs) rzarr.Add(DbWrite.RzObjWrite("xs",FileArr, oldModel.xs, model.xs, _rzObj, Czy.dwid));
+				if (model.gd != oldModel.gd) rzarr.Add(DbWrite.RzObjWrite("gd",FileArr, oldModel.gd, model.gd, _rzObj, Czy.dwid));
+				if (model.lx != oldModel.lx) rzarr.Add(DbWrite.RzObjWrite("lx",FileArr, oldModel.lx, model.lx, _rzObj, Czy.dwid));
+				if (model.dqz != oldModel.dqz) rzarr.Add(DbWrite.RzObjWrite("dqz",FileArr, oldModel.dqz, model.dqz, _rzObj, Czy.dwid));
+				if (model.mrz != oldModel.mrz) rzarr.Add(DbWrite.RzObjWrite("mrz",FileArr, oldModel.mrz, model.mrz, _rzObj, Czy.dwid));
+				if (model.qzfw != oldModel.qzfw) rzarr.Add(DbWrite.RzObjWrite("qzfw",FileArr, oldModel.qzfw, model.qzfw, _rzObj, Czy.dwid));
+				if (model.bz != oldModel.bz) rzarr.Add(DbWrite.RzObjWrite("bz",FileArr, oldModel.bz, model.bz, _rzObj, Czy.dwid));
+				if (model.zt != oldModel.zt) rzarr.Add(DbWrite.RzObjWrite("zt",FileArr, oldModel.zt, model.zt, _rzObj, Czy.dwid));
+				if (model.last_modified != oldModel.last_modified) rzarr.Add(DbWrite.RzObjWrite("last_modified",FileArr, oldModel.last_modified, model.last_modified, _rzObj, Czy.dwid));
 			}
 			return rzarr;
         }

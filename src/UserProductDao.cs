@@ -75,21 +75,21 @@ namespace DbSql
         {
             if (reader != null && !reader.IsClosed)
             {
-                UserProduct models = new UserProduct();
+                UserProduct model = new UserProduct();
                 if (reader["yhid"] is not DBNull)
-                    models.yhid = Convert.ToString(reader["yhid"]);
+                    model.yhid = Convert.ToString(reader["yhid"]);
                 if (reader["dwid"] is not DBNull)
-                    models.dwid = Convert.ToString(reader["dwid"]);
+                    model.dwid = Convert.ToString(reader["dwid"]);
                 if (reader["cpid"] is not DBNull)
-                    models.cpid = Convert.ToString(reader["cpid"]);
+                    model.cpid = Convert.ToString(reader["cpid"]);
                 if (reader["cpmc"] is not DBNull)
-                    models.cpmc = Convert.ToString(reader["cpmc"]);
+                    model.cpmc = Convert.ToString(reader["cpmc"]);
                 if (reader["zt"] is not DBNull)
-                    models.zt = Convert.ToByte(reader["zt"]);
+                    model.zt = Convert.ToByte(reader["zt"]);
                 if (reader["last_modified"] is not DBNull)
-                    models.last_modified = Convert.ToDateTime(reader["last_modified"]);
+                    model.last_modified = Convert.ToDateTime(reader["last_modified"]);
 
-                return models;
+                return model;
             }
             else
             {
@@ -104,21 +104,21 @@ namespace DbSql
             List<UserProduct> modelList = new List<UserProduct>();
             foreach (DataRow dataRow in dt.Rows)
             {
-                UserProduct models = new UserProduct();
+                UserProduct model = new UserProduct();
                 if (dataRow["yhid"] is not DBNull)
-                    models.yhid = Convert.ToString(dataRow["yhid"]);
+                    model.yhid = Convert.ToString(dataRow["yhid"]);
                 if (dataRow["dwid"] is not DBNull)
-                    models.dwid = Convert.ToString(dataRow["dwid"]);
+                    model.dwid = Convert.ToString(dataRow["dwid"]);
                 if (dataRow["cpid"] is not DBNull)
-                    models.cpid = Convert.ToString(dataRow["cpid"]);
+                    model.cpid = Convert.ToString(dataRow["cpid"]);
                 if (dataRow["cpmc"] is not DBNull)
-                    models.cpmc = Convert.ToString(dataRow["cpmc"]);
+                    model.cpmc = Convert.ToString(dataRow["cpmc"]);
                 if (dataRow["zt"] is not DBNull)
-                    models.zt = Convert.ToByte(dataRow["zt"]);
+                    model.zt = Convert.ToByte(dataRow["zt"]);
                 if (dataRow["last_modified"] is not DBNull)
-                    models.last_modified = Convert.ToDateTime(dataRow["last_modified"]);
+                    model.last_modified = Convert.ToDateTime(dataRow["last_modified"]);
 
-                modelList.Add(models);
+                modelList.Add(model);
             }
             return modelList;
         }
@@ -130,22 +130,22 @@ namespace DbSql
         /// </summary>
         public static UserProduct GetModel(string yhid, string dwid, string cpid)
         {
-            UserProduct models = null;
+            UserProduct model = null;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from " + ConfigSetting._US + ".dbo.sj_yw_yhxx_cp where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and dwid='" + SqlText(dwid) + "' and cpid='" + SqlText(cpid) + "'");
             using (DbDataReader Reader = DbHelper.ExecuteReader(strSql.ToString()))
             {
                 if (Reader.Read())
                 {
-                    models = GetModel(Reader);
+                    model = GetModel(Reader);
                 }
                 else
                 {
-                    models = null;
+                    model = null;
                 }
                 Reader.Close();
                 Reader.Dispose();
-                return models;
+                return model;
             }
         }
 
@@ -311,8 +311,8 @@ namespace DbSql
             StringBuilder strSql = new StringBuilder();
             if (ConfigSetting._providerName == "MySql.Data.MySqlClient")
             {
-                UserProduct models = UserProductDao.GetModel(model.yhid,model.dwid,model.cpid);
-                if (models == null)
+                UserProduct oldModel = UserProductDao.GetModel(model.yhid,model.dwid,model.cpid);
+                if (oldModel == null)
                 { strSql.Append(AddSqlForValue(model)); }
                 else { strSql.Append(UpdateSqlForValue(model)); }
             }
@@ -341,8 +341,8 @@ namespace DbSql
                 StringBuilder strSql = new StringBuilder();
                 if (ConfigSetting._providerName == "MySql.Data.MySqlClient")
                 {
-                    UserProduct models = UserProductDao.GetModel(m.yhid,m.dwid,m.cpid);
-                    if (models == null)
+                    UserProduct oldModel = UserProductDao.GetModel(m.yhid,m.dwid,m.cpid);
+                    if (oldModel == null)
                     { strSql.Append(AddSqlForValue(m)); }
                     else { strSql.Append(UpdateSqlForValue(m)); }
                     List_SQLString.Add(strSql.ToString());

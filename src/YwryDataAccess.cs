@@ -359,8 +359,8 @@ namespace DbSql
 
             if (ConfigSetting._providerName == "MySql.Data.MySqlClient")
             {
-                var model2 = GetModel(model.yhid,model.czyid);
-                if (model2 == null)
+                var oldModel = GetModel(model.yhid,model.czyid);
+                if (oldModel == null)
                 {
                     strSql.Append(AddSqlForValue(model));
                 }
@@ -395,8 +395,8 @@ namespace DbSql
 
                 if (ConfigSetting._providerName == "MySql.Data.MySqlClient")
                 {
-                    var model2 = GetModel(model.yhid,model.czyid);
-                    if (model2 == null)
+                    var oldModel = GetModel(model.yhid,model.czyid);
+                    if (oldModel == null)
                     {
                         strSql.Append(AddSqlForValue(model));
                     }
@@ -472,51 +472,51 @@ namespace DbSql
         {
             JArray newarr = new JArray(); //需返回的保存日志json
 
-            var model0 = GetModel(model.yhid,model.czyid);
-            if (model0 != null)
+            var oldModel = GetModel(model.yhid,model.czyid);
+            if (oldModel != null)
             {
                 JArray fileArr = DbWrite.fileArr("dm_yw_ywry");
                 JObject pubComm = RzPubModel(model, status, rzbz, Czy);
 
-                if (model.yhid != model0.yhid)
+                if (model.yhid != oldModel.yhid)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("yhid", fileArr, model0.yhid, model.yhid, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("yhid", fileArr, oldModel.yhid, model.yhid, pubComm, Czy.dwid));
                 }
-                if (model.czyid != model0.czyid)
+                if (model.czyid != oldModel.czyid)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("czyid", fileArr, model0.czyid, model.czyid, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("czyid", fileArr, oldModel.czyid, model.czyid, pubComm, Czy.dwid));
                 }
-                if (model.gdlx != model0.gdlx)
+                if (model.gdlx != oldModel.gdlx)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("gdlx", fileArr, model0.gdlx, model.gdlx, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("gdlx", fileArr, oldModel.gdlx, model.gdlx, pubComm, Czy.dwid));
                 }
-                if (model.ty != model0.ty)
+                if (model.ty != oldModel.ty)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("ty", fileArr, model0.ty, model.ty, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("ty", fileArr, oldModel.ty, model.ty, pubComm, Czy.dwid));
                 }
-                if (model.bz != model0.bz)
+                if (model.bz != oldModel.bz)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("bz", fileArr, model0.bz, model.bz, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("bz", fileArr, oldModel.bz, model.bz, pubComm, Czy.dwid));
                 }
-                if (model.zt != model0.zt)
+                if (model.zt != oldModel.zt)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("zt", fileArr, model0.zt, model.zt, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("zt", fileArr, oldModel.zt, model.zt, pubComm, Czy.dwid));
                 }
-                if (model.cjrq != model0.cjrq)
+                if (model.cjrq != oldModel.cjrq)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("cjrq", fileArr, model0.cjrq, model.cjrq, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("cjrq", fileArr, oldModel.cjrq, model.cjrq, pubComm, Czy.dwid));
                 }
-                if (model.cjr != model0.cjr)
+                if (model.cjr != oldModel.cjr)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("cjr", fileArr, model0.cjr, model.cjr, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("cjr", fileArr, oldModel.cjr, model.cjr, pubComm, Czy.dwid));
                 }
-                if (model.cjrid != model0.cjrid)
+                if (model.cjrid != oldModel.cjrid)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("cjrid", fileArr, model0.cjrid, model.cjrid, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("cjrid", fileArr, oldModel.cjrid, model.cjrid, pubComm, Czy.dwid));
                 }
-                if (model.last_modified != model0.last_modified)
+                if (model.last_modified != oldModel.last_modified)
                 {
-                    newarr.Add(DbWrite.RzObjWrite("last_modified", fileArr, model0.last_modified, model.last_modified, pubComm, Czy.dwid));
+                    newarr.Add(DbWrite.RzObjWrite("last_modified", fileArr, oldModel.last_modified, model.last_modified, pubComm, Czy.dwid));
                 }
             }
 
