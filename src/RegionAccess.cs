@@ -503,8 +503,8 @@ namespace DbSql
             JArray retArr = new JArray();
             foreach (db.bz_xzdq model in models)
             {
-                JArray feArr = RzWrite(model, status, rzbz, Czy);
-                retArr.Merge(feArr);
+                JArray modelRzArr = RzWrite(model, status, rzbz, Czy);
+                retArr.Merge(modelRzArr);
             }
             return retArr;
         }

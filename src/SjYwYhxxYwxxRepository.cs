@@ -526,24 +526,24 @@ namespace DbSql
             db.YhxxRecord getmodel = GetModel(model.yhid, model.sjid);
             if (getmodel != null)
             {
-                JArray changearr = DbWrite.fileArr("sj_yw_yhxx_ywxx");
+                JArray fileArr = DbWrite.fileArr("sj_yw_yhxx_ywxx");
                 JObject rzmodel = RzPubModel(model, status, rzbz, Czy);
-                if (model.yhid != getmodel.yhid) { list.Add(DbWrite.RzObjWrite("yhid", changearr, getmodel.yhid, model.yhid, rzmodel, Czy.dwid)); }
-                if (model.sjid != getmodel.sjid) { list.Add(DbWrite.RzObjWrite("sjid", changearr, getmodel.sjid, model.sjid, rzmodel, Czy.dwid)); }
-                if (model.xh != getmodel.xh) { list.Add(DbWrite.RzObjWrite("xh", changearr, getmodel.xh, model.xh, rzmodel, Czy.dwid)); }
-                if (model.sjlb != getmodel.sjlb) { list.Add(DbWrite.RzObjWrite("sjlb", changearr, getmodel.sjlb, model.sjlb, rzmodel, Czy.dwid)); }
-                if (model.v1 != getmodel.v1) { list.Add(DbWrite.RzObjWrite("v1", changearr, getmodel.v1, model.v1, rzmodel, Czy.dwid)); }
-                if (model.v2 != getmodel.v2) { list.Add(DbWrite.RzObjWrite("v2", changearr, getmodel.v2, model.v2, rzmodel, Czy.dwid)); }
-                if (model.v3 != getmodel.v3) { list.Add(DbWrite.RzObjWrite("v3", changearr, getmodel.v3, model.v3, rzmodel, Czy.dwid)); }
-                if (model.ty != getmodel.ty) { list.Add(DbWrite.RzObjWrite("ty", changearr, getmodel.ty, model.ty, rzmodel, Czy.dwid)); }
-                if (model.bz != getmodel.bz) { list.Add(DbWrite.RzObjWrite("bz", changearr, getmodel.bz, model.bz, rzmodel, Czy.dwid)); }
-                if (model.sm != getmodel.sm) { list.Add(DbWrite.RzObjWrite("sm", changearr, getmodel.sm, model.sm, rzmodel, Czy.dwid)); }
-                if (model.dwid != getmodel.dwid) { list.Add(DbWrite.RzObjWrite("dwid", changearr, getmodel.dwid, model.dwid, rzmodel, Czy.dwid)); }
-                if (model.zt != getmodel.zt) { list.Add(DbWrite.RzObjWrite("zt", changearr, getmodel.zt, model.zt, rzmodel, Czy.dwid)); }
-                if (model.cjr != getmodel.cjr) { list.Add(DbWrite.RzObjWrite("cjr", changearr, getmodel.cjr, model.cjr, rzmodel, Czy.dwid)); }
-                if (model.cjrid != getmodel.cjrid) { list.Add(DbWrite.RzObjWrite("cjrid", changearr, getmodel.cjrid, model.cjrid, rzmodel, Czy.dwid)); }
-                if (model.cjrq != getmodel.cjrq) { list.Add(DbWrite.RzObjWrite("cjrq", changearr, getmodel.cjrq, model.cjrq, rzmodel, Czy.dwid)); }
-                if (model.last_modified != getmodel.last_modified) { list.Add(DbWrite.RzObjWrite("last_modified", changearr, getmodel.last_modified, model.last_modified, rzmodel, Czy.dwid)); }
+                if (model.yhid != getmodel.yhid) { list.Add(DbWrite.RzObjWrite("yhid", fileArr, getmodel.yhid, model.yhid, rzmodel, Czy.dwid)); }
+                if (model.sjid != getmodel.sjid) { list.Add(DbWrite.RzObjWrite("sjid", fileArr, getmodel.sjid, model.sjid, rzmodel, Czy.dwid)); }
+                if (model.xh != getmodel.xh) { list.Add(DbWrite.RzObjWrite("xh", fileArr, getmodel.xh, model.xh, rzmodel, Czy.dwid)); }
+                if (model.sjlb != getmodel.sjlb) { list.Add(DbWrite.RzObjWrite("sjlb", fileArr, getmodel.sjlb, model.sjlb, rzmodel, Czy.dwid)); }
+                if (model.v1 != getmodel.v1) { list.Add(DbWrite.RzObjWrite("v1", fileArr, getmodel.v1, model.v1, rzmodel, Czy.dwid)); }
+                if (model.v2 != getmodel.v2) { list.Add(DbWrite.RzObjWrite("v2", fileArr, getmodel.v2, model.v2, rzmodel, Czy.dwid)); }
+                if (model.v3 != getmodel.v3) { list.Add(DbWrite.RzObjWrite("v3", fileArr, getmodel.v3, model.v3, rzmodel, Czy.dwid)); }
+                if (model.ty != getmodel.ty) { list.Add(DbWrite.RzObjWrite("ty", fileArr, getmodel.ty, model.ty, rzmodel, Czy.dwid)); }
+                if (model.bz != getmodel.bz) { list.Add(DbWrite.RzObjWrite("bz", fileArr, getmodel.bz, model.bz, rzmodel, Czy.dwid)); }
+                if (model.sm != getmodel.sm) { list.Add(DbWrite.RzObjWrite("sm", fileArr, getmodel.sm, model.sm, rzmodel, Czy.dwid)); }
+                if (model.dwid != getmodel.dwid) { list.Add(DbWrite.RzObjWrite("dwid", fileArr, getmodel.dwid, model.dwid, rzmodel, Czy.dwid)); }
+                if (model.zt != getmodel.zt) { list.Add(DbWrite.RzObjWrite("zt", fileArr, getmodel.zt, model.zt, rzmodel, Czy.dwid)); }
+                if (model.cjr != getmodel.cjr) { list.Add(DbWrite.RzObjWrite("cjr", fileArr, getmodel.cjr, model.cjr, rzmodel, Czy.dwid)); }
+                if (model.cjrid != getmodel.cjrid) { list.Add(DbWrite.RzObjWrite("cjrid", fileArr, getmodel.cjrid, model.cjrid, rzmodel, Czy.dwid)); }
+                if (model.cjrq != getmodel.cjrq) { list.Add(DbWrite.RzObjWrite("cjrq", fileArr, getmodel.cjrq, model.cjrq, rzmodel, Czy.dwid)); }
+                if (model.last_modified != getmodel.last_modified) { list.Add(DbWrite.RzObjWrite("last_modified", fileArr, getmodel.last_modified, model.last_modified, rzmodel, Czy.dwid)); }
             }
             return list;
         }
@@ -557,8 +557,8 @@ namespace DbSql
             JArray list = new JArray();
             foreach (db.YhxxRecord model in models)
             {
-                var monlist = RzWrite(model, status, rzbz, Czy);
-                list.Merge(monlist);
+                var modelRzArr = RzWrite(model, status, rzbz, Czy);
+                list.Merge(modelRzArr);
             }
             return list;
         }
@@ -574,8 +574,8 @@ namespace DbSql
         /// <returns></returns>
         private static JObject RzPubModel(db.YhxxRecord model, string status, string rzbz, CoreModels.loginCzy Czy)
         {
-            JArray rzbzarr = DbWrite.fileArr("sj_yw_yhxx_ywxx","1");
-            JObject pubmodel = JObject.Parse(JsonConvert.SerializeObject(model));
+            JArray fileArr = DbWrite.fileArr("sj_yw_yhxx_ywxx","1");
+            JObject modelObj = JObject.Parse(JsonConvert.SerializeObject(model));
             JObject rzmodel = new JObject();
             rzmodel.Add("yhid", Czy.yhid);
             rzmodel.Add("rzid", Guid.NewGuid().ToString("N"));
@@ -585,7 +585,7 @@ namespace DbSql
             rzmodel.Add("status", string.IsNullOrEmpty(status) ? "edit" : status);
             rzmodel.Add("rzbz", string.IsNullOrEmpty(rzbz) ? "数据变更" : rzbz);
             rzmodel.Add("tbname", "sj_yw_yhxx_ywxx");
-            DbWrite.fileWrite(rzmodel, pubmodel, rzbzarr);
+            DbWrite.fileWrite(rzmodel, modelObj, fileArr);
             return rzmodel;
         }
         #endregion 日志记录

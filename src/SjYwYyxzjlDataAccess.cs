@@ -410,8 +410,8 @@ namespace DbSql
             JArray arr = new JArray();
             foreach (sj_yw_yyxzjl model in models)
             {
-                JArray arry = RzWrite(model, status, rzbz, Czy);
-                arr.Merge(arry);
+                JArray modelRzArr = RzWrite(model, status, rzbz, Czy);
+                arr.Merge(modelRzArr);
             }
             return arr;
         }

@@ -442,71 +442,71 @@ namespace DbSql
 			DictionaryItem fmodel= GetModel( model.zdxmid, model.yhid );
 		    if ( fmodel != null )
             {
-                var oldarr = DbWrite.fileArr( "bz_sjzd_xm" );
-                JObject record = RzPubModel( model, status, rzbz, Czy );
+                var fileArr = DbWrite.fileArr( "bz_sjzd_xm" );
+                JObject pubModel = RzPubModel( model, status, rzbz, Czy );
                 if ( model.yhid != fmodel.yhid )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "yhid", oldarr, fmodel.yhid, model.yhid, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "yhid", fileArr, fmodel.yhid, model.yhid, pubModel, Czy.dwid ) );
                 }
                 if ( model.zdxmid != fmodel.zdxmid )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "zdxmid", oldarr, fmodel.zdxmid, model.zdxmid, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "zdxmid", fileArr, fmodel.zdxmid, model.zdxmid, pubModel, Czy.dwid ) );
                 }
                 if ( model.zdlbid != fmodel.zdlbid )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "zdlbid", oldarr, fmodel.zdlbid, model.zdlbid, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "zdlbid", fileArr, fmodel.zdlbid, model.zdlbid, pubModel, Czy.dwid ) );
                 }
                 if ( model.zdlb != fmodel.zdlb )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "zdlb", oldarr, fmodel.zdlb, model.zdlb, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "zdlb", fileArr, fmodel.zdlb, model.zdlb, pubModel, Czy.dwid ) );
                 }
                 if ( model.fzlb != fmodel.fzlb )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "fzlb", oldarr, fmodel.fzlb, model.fzlb, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "fzlb", fileArr, fmodel.fzlb, model.fzlb, pubModel, Czy.dwid ) );
                 }
                 if ( model.dm != fmodel.dm )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "dm", oldarr, fmodel.dm, model.dm, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "dm", fileArr, fmodel.dm, model.dm, pubModel, Czy.dwid ) );
                 }
                 if ( model.mc != fmodel.mc )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "mc", oldarr, fmodel.mc, model.mc, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "mc", fileArr, fmodel.mc, model.mc, pubModel, Czy.dwid ) );
                 }
                 if ( model.fzdm != fmodel.fzdm )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "fzdm", oldarr, fmodel.fzdm, model.fzdm, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "fzdm", fileArr, fmodel.fzdm, model.fzdm, pubModel, Czy.dwid ) );
                 }
                 if ( model.sd != fmodel.sd )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "sd", oldarr, fmodel.sd, model.sd, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "sd", fileArr, fmodel.sd, model.sd, pubModel, Czy.dwid ) );
                 }
                 if ( model.ty != fmodel.ty )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "ty", oldarr, fmodel.ty, model.ty, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "ty", fileArr, fmodel.ty, model.ty, pubModel, Czy.dwid ) );
                 }
                 if ( model.ptzd != fmodel.ptzd )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "ptzd", oldarr, fmodel.ptzd, model.ptzd, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "ptzd", fileArr, fmodel.ptzd, model.ptzd, pubModel, Czy.dwid ) );
                 }
                 if ( model.bzjb != fmodel.bzjb )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "bzjb", oldarr, fmodel.bzjb, model.bzjb, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "bzjb", fileArr, fmodel.bzjb, model.bzjb, pubModel, Czy.dwid ) );
                 }
                 if ( model.xh != fmodel.xh )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "xh", oldarr, fmodel.xh, model.xh, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "xh", fileArr, fmodel.xh, model.xh, pubModel, Czy.dwid ) );
                 }
                 if ( model.sm != fmodel.sm )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "sm", oldarr, fmodel.sm, model.sm, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "sm", fileArr, fmodel.sm, model.sm, pubModel, Czy.dwid ) );
                 }
                 if ( model.zt != fmodel.zt )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "zt", oldarr, fmodel.zt, model.zt, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "zt", fileArr, fmodel.zt, model.zt, pubModel, Czy.dwid ) );
                 }
                 if ( model.last_modified != fmodel.last_modified )
                 {
-                    arr.Add( DbWrite.RzObjWrite( "last_modified", oldarr, fmodel.last_modified, model.last_modified, record, Czy.dwid ) );
+                    arr.Add( DbWrite.RzObjWrite( "last_modified", fileArr, fmodel.last_modified, model.last_modified, pubModel, Czy.dwid ) );
                 }
 
 			}
@@ -521,8 +521,8 @@ namespace DbSql
             var arr = new JArray();
             foreach ( var model in models )
             {
-                var arr1 = RzWrite( model, status, rzbz, Czy );
-                arr.Merge( arr1 );
+                var modelRzArr = RzWrite( model, status, rzbz, Czy );
+                arr.Merge( modelRzArr );
             }
 
             return arr;
@@ -534,17 +534,17 @@ namespace DbSql
         {
             JArray fileArr = DbWrite.fileArr( "bz_sjzd_xm", "1" );
             JObject modelJson = JObject.Parse( JsonConvert.SerializeObject( model ) );
-            JObject record = new JObject();
-            record.Add( "yhid", Czy.yhid );
-            record.Add( "rzid", Guid.NewGuid().ToString( "N" ) );
-            record.Add( "czyid", Czy.czyid );
-            record.Add( "czyxm", Czy.xm );
-            record.Add( "rq", System.DateTime.Now );
-            record.Add( "status", string.IsNullOrEmpty( status ) ? "edit" : status );
-            record.Add( "rzbz", string.IsNullOrEmpty( rzbz ) ? "数据变更" : rzbz );
-            record.Add( "tbname", "bz_sjzd_xm" );
-            DbWrite.fileWrite( record, modelJson, fileArr );
-            return record;
+            JObject pubModel = new JObject();
+            pubModel.Add( "yhid", Czy.yhid );
+            pubModel.Add( "rzid", Guid.NewGuid().ToString( "N" ) );
+            pubModel.Add( "czyid", Czy.czyid );
+            pubModel.Add( "czyxm", Czy.xm );
+            pubModel.Add( "rq", System.DateTime.Now );
+            pubModel.Add( "status", string.IsNullOrEmpty( status ) ? "edit" : status );
+            pubModel.Add( "rzbz", string.IsNullOrEmpty( rzbz ) ? "数据变更" : rzbz );
+            pubModel.Add( "tbname", "bz_sjzd_xm" );
+            DbWrite.fileWrite( pubModel, modelJson, fileArr );
+            return pubModel;
         }
         #endregion
 

@@ -346,7 +346,7 @@ namespace DbSql
         #region 执行单表增加或更新 字符串集合
         public static ArrayList InsertUpdateSqlForValue(List<dm_zsk_tagtype> List)
         {
-            ArrayList arraylistTojson = new ArrayList();
+            ArrayList strSqlList = new ArrayList();
             foreach (dm_zsk_tagtype model in List)
             {
                 StringBuilder strSql = new StringBuilder();
@@ -373,9 +373,9 @@ namespace DbSql
                     strSql.Append(AddSqlForValue(model));
                     strSql.Append(" END;");
                 }
-                arraylistTojson.Add(strSql.ToString().Trim(';'));
+                strSqlList.Add(strSql.ToString().Trim(';'));
             }
-            return arraylistTojson;
+            return strSqlList;
         }
         #endregion
         #region 执行单表Delete SQL
@@ -458,7 +458,7 @@ namespace DbSql
         static JObject RzPubModel(dm_zsk_tagtype model, string status, string rzbz, CoreModels.loginCzy Czy)
         {
             JArray fileArr = DbWrite.fileArr("dm_zsk_tagtype", "1");
-            JObject oldModelJson = JObject.Parse(JsonConvert.SerializeObject(model));
+            JObject modelJson = JObject.Parse(JsonConvert.SerializeObject(model));
             JObject rzPubModel = new JObject();
             rzPubModel.Add("yhid", Czy.yhid);
             rzPubModel.Add("rzid", Guid.NewGuid().ToString("N"));
@@ -468,7 +468,7 @@ namespace DbSql
             rzPubModel.Add("status", string.IsNullOrEmpty(status) ? "edit" : status);
             rzPubModel.Add("rzbz", string.IsNullOrEmpty(rzbz) ? "数据变更" : rzbz);
             rzPubModel.Add("tbname", "dm_zsk_tagtype");
-            DbWrite.fileWrite(rzPubModel, oldModelJson, fileArr);
+            DbWrite.fileWrite(rzPubModel, modelJson, fileArr);
             return rzPubModel;
         }
         #endregion

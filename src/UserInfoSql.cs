@@ -448,8 +448,8 @@ namespace DbSql
             var rzArr = new JArray();
             foreach (var model in models)
             {
-                var oldRzArr = RzWrite(model, status, rzbz, Czy);
-                rzArr.Merge(oldRzArr);
+                var modelRzArr = RzWrite(model, status, rzbz, Czy);
+                rzArr.Merge(modelRzArr);
             }
             return rzArr;
         }

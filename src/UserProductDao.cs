@@ -412,31 +412,31 @@ namespace DbSql
             var model_old = UserProductDao.GetModel(model.yhid,model.dwid,model.cpid);
             if (model_old != null)
             {
-                JArray authData = DbWrite.fileArr("sj_yw_yhxx_cp");
+                JArray fileArr = DbWrite.fileArr("sj_yw_yhxx_cp");
                 var RzPubModelMsg = RzPubModel(model, status, rzbz, Czy);
                 if (model.yhid != model_old.yhid)//修改日志记录
                 {
-                    rzMsg.Add(DbWrite.RzObjWrite("yhid", authData, model_old.yhid, model.yhid, RzPubModelMsg, Czy.dwid));
+                    rzMsg.Add(DbWrite.RzObjWrite("yhid", fileArr, model_old.yhid, model.yhid, RzPubModelMsg, Czy.dwid));
                 }
                 if (model.dwid != model_old.dwid)//修改日志记录
                 {
-                    rzMsg.Add(DbWrite.RzObjWrite("dwid", authData, model_old.dwid, model.dwid, RzPubModelMsg, Czy.dwid));
+                    rzMsg.Add(DbWrite.RzObjWrite("dwid", fileArr, model_old.dwid, model.dwid, RzPubModelMsg, Czy.dwid));
                 }
                 if (model.cpid != model_old.cpid)//修改日志记录
                 {
-                    rzMsg.Add(DbWrite.RzObjWrite("cpid", authData, model_old.cpid, model.cpid, RzPubModelMsg, Czy.dwid));
+                    rzMsg.Add(DbWrite.RzObjWrite("cpid", fileArr, model_old.cpid, model.cpid, RzPubModelMsg, Czy.dwid));
                 }
                 if (model.cpmc != model_old.cpmc)//修改日志记录
                 {
-                    rzMsg.Add(DbWrite.RzObjWrite("cpmc", authData, model_old.cpmc, model.cpmc, RzPubModelMsg, Czy.dwid));
+                    rzMsg.Add(DbWrite.RzObjWrite("cpmc", fileArr, model_old.cpmc, model.cpmc, RzPubModelMsg, Czy.dwid));
                 }
                 if (model.zt != model_old.zt)//修改日志记录
                 {
-                    rzMsg.Add(DbWrite.RzObjWrite("zt", authData, model_old.zt, model.zt, RzPubModelMsg, Czy.dwid));
+                    rzMsg.Add(DbWrite.RzObjWrite("zt", fileArr, model_old.zt, model.zt, RzPubModelMsg, Czy.dwid));
                 }
                 if (model.last_modified != model_old.last_modified)//修改日志记录
                 {
-                    rzMsg.Add(DbWrite.RzObjWrite("last_modified", authData, model_old.last_modified, model.last_modified, RzPubModelMsg, Czy.dwid));
+                    rzMsg.Add(DbWrite.RzObjWrite("last_modified", fileArr, model_old.last_modified, model.last_modified, RzPubModelMsg, Czy.dwid));
                 }
             }
             return rzMsg;
@@ -460,7 +460,7 @@ namespace DbSql
         /// </summary>
         private static JObject RzPubModel(UserProduct model, string status, string rzbz, loginCzy Czy)
         {
-            JArray authData = DbWrite.fileArr("sj_yw_yhxx_cp", "1");
+            JArray fileArr = DbWrite.fileArr("sj_yw_yhxx_cp", "1");
             var jo_model = JObject.Parse(JsonConvert.SerializeObject(model));
             //写入日志
             JObject rzModel = new JObject();
@@ -472,7 +472,7 @@ namespace DbSql
             rzModel.Add("status", string.IsNullOrEmpty(status) ? "edit" : status);
             rzModel.Add("rzbz", string.IsNullOrEmpty(rzbz) ? "数据变更" : rzbz);
             rzModel.Add("tbname", "sj_yw_yhxx_cp");
-            DbWrite.fileWrite(rzModel, jo_model, authData);
+            DbWrite.fileWrite(rzModel, jo_model, fileArr);
             return rzModel;
         }
         #endregion

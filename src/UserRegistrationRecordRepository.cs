@@ -431,7 +431,7 @@ namespace DbSql
         /// </summary>
         public static JArray RzWrite(UserRegistrationRecord model, string status, string rzbz, loginCzy Czy)
         {
-            JArray strSqlList = new JArray();
+            JArray rzArr = new JArray();
             UserRegistrationRecord curmodel = GetModel(model.yhid, model.zcid);
             if (curmodel != null)
             {
@@ -439,74 +439,74 @@ namespace DbSql
                 JObject Rz = RzPubModel(model, status, rzbz, Czy); // 操作日志的公共数据
                 if (model.yhid != curmodel.yhid)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("yhid", Zds, curmodel.yhid, model.yhid, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("yhid", Zds, curmodel.yhid, model.yhid, Rz, Czy.dwid));
                 }
                 if (model.zcid != curmodel.zcid)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("zcid", Zds, curmodel.zcid, model.zcid, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("zcid", Zds, curmodel.zcid, model.zcid, Rz, Czy.dwid));
                 }
                 if (model.zcrq != curmodel.zcrq)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("zcrq", Zds, curmodel.zcrq, model.zcrq, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("zcrq", Zds, curmodel.zcrq, model.zcrq, Rz, Czy.dwid));
                 }
                 if (model.zcr != curmodel.zcr)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("zcr", Zds, curmodel.zcr, model.zcr, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("zcr", Zds, curmodel.zcr, model.zcr, Rz, Czy.dwid));
                 }
                 if (model.zcrid != curmodel.zcrid)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("zcrid", Zds, curmodel.zcrid, model.zcrid, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("zcrid", Zds, curmodel.zcrid, model.zcrid, Rz, Czy.dwid));
                 }
                 if (model.zcyhid != curmodel.zcyhid)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("zcyhid", Zds, curmodel.zcyhid, model.zcyhid, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("zcyhid", Zds, curmodel.zcyhid, model.zcyhid, Rz, Czy.dwid));
                 }
                 if (model.y_xlh != curmodel.y_xlh)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("y_xlh", Zds, curmodel.y_xlh, model.y_xlh, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("y_xlh", Zds, curmodel.y_xlh, model.y_xlh, Rz, Czy.dwid));
                 }
                 if (model.x_xlh != curmodel.x_xlh)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("x_xlh", Zds, curmodel.x_xlh, model.x_xlh, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("x_xlh", Zds, curmodel.x_xlh, model.x_xlh, Rz, Czy.dwid));
                 }
                 if (model.bz != curmodel.bz)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("bz", Zds, curmodel.bz, model.bz, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("bz", Zds, curmodel.bz, model.bz, Rz, Czy.dwid));
                 }
                 if (model.dwid != curmodel.dwid)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("dwid", Zds, curmodel.dwid, model.dwid, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("dwid", Zds, curmodel.dwid, model.dwid, Rz, Czy.dwid));
                 }
                 if (model.zt != curmodel.zt)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("zt", Zds, curmodel.zt, model.zt, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("zt", Zds, curmodel.zt, model.zt, Rz, Czy.dwid));
                 }
                 if (model.last_modified != curmodel.last_modified)
                 {
-                    strSqlList.Add(DbWrite.RzObjWrite("last_modified", Zds, curmodel.last_modified, model.last_modified, Rz, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("last_modified", Zds, curmodel.last_modified, model.last_modified, Rz, Czy.dwid));
                 }
             }
-            return strSqlList;
+            return rzArr;
         }
         /// <summary>
         /// 记录多个实体的操作日志
         /// </summary>
         public static JArray RzWriteList(List<UserRegistrationRecord> models, string status, string rzbz, loginCzy Czy)
         {
-            JArray strSqlList = new JArray();
+            JArray rzArr = new JArray();
             foreach (UserRegistrationRecord model in models)
             {
-                JArray logsql = RzWrite(model, status, rzbz, Czy);
-                strSqlList.Merge(logsql);
+                JArray modelRzArr = RzWrite(model, status, rzbz, Czy);
+                rzArr.Merge(modelRzArr);
             }
-            return strSqlList;
+            return rzArr;
         }
         // 操作日志的公共数据
         private static JObject RzPubModel(UserRegistrationRecord model, string status, string rzbz, loginCzy Czy)
         {
             JArray ZdsRz = DbWrite.fileArr("sj_yw_yhzcjl", "1");
             // 将数据对象序列化为Json对象
-            JObject objreturn = JObject.Parse(JsonConvert.SerializeObject(model));
+            JObject modelObj = JObject.Parse(JsonConvert.SerializeObject(model));
 
             JObject Rz = new JObject();
             // 拼装操作日志的公共数据部分,注意字段名称要与数据库保存一致
@@ -518,7 +518,7 @@ namespace DbSql
             Rz.Add("status", string.IsNullOrEmpty(status) ? "edit" : status); // 操作方式 new add edit delete
             Rz.Add("rzbz", string.IsNullOrEmpty(rzbz) ? "数据变更" : rzbz); // 操作备注,可用于描述详细的操作变更
             Rz.Add("tbname", "sj_yw_yhzcjl"); // 表名称,用于多表批量操作时的日志区分
-            DbWrite.fileWrite(Rz, objreturn, ZdsRz);
+            DbWrite.fileWrite(Rz, modelObj, ZdsRz);
             //返回公共 rz部分，输入自动日志记录中；
             return Rz;
         }

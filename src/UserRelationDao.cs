@@ -470,23 +470,23 @@ namespace DbSql
             var dmodel = GetModel(model.yhid, model.sjid, model.dwid);
             if (dmodel != null)
             {
-                JArray logArray = DbWrite.fileArr("sj_yw_yhgx");//获取一个对象的文件结构
+                JArray fileArr = DbWrite.fileArr("sj_yw_yhgx");//获取一个对象的文件结构
                 JObject rzjob = RzPubModel(model, status, rzbz, Czy);//公共记录对象
-                if (model.yhid != dmodel.yhid) { arrline.Add(DbWrite.RzObjWrite("yhid", logArray, dmodel.yhid, model.yhid, rzjob, Czy.dwid)); }
-                if (model.sjid != dmodel.sjid) { arrline.Add(DbWrite.RzObjWrite("sjid", logArray, dmodel.sjid, model.sjid, rzjob, Czy.dwid)); }
-                if (model.dwid != dmodel.dwid) { arrline.Add(DbWrite.RzObjWrite("dwid", logArray, dmodel.dwid, model.dwid, rzjob, Czy.dwid)); }
-                if (model.gxr != dmodel.gxr) { arrline.Add(DbWrite.RzObjWrite("gxr", logArray, dmodel.gxr, model.gxr, rzjob, Czy.dwid)); }
-                if (model.gxrid != dmodel.gxrid) { arrline.Add(DbWrite.RzObjWrite("gxrid", logArray, dmodel.gxrid, model.gxrid, rzjob, Czy.dwid)); }
-                if (model.gxrq != dmodel.gxrq) { arrline.Add(DbWrite.RzObjWrite("gxrq", logArray, dmodel.gxrq, model.gxrq, rzjob, Czy.dwid)); }
-                if (model.gxcs != dmodel.gxcs) { arrline.Add(DbWrite.RzObjWrite("gxcs", logArray, dmodel.gxcs, model.gxcs, rzjob, Czy.dwid)); }
-                if (model.gxcs_jg != dmodel.gxcs_jg) { arrline.Add(DbWrite.RzObjWrite("gxcs_jg", logArray, dmodel.gxcs_jg, model.gxcs_jg, rzjob, Czy.dwid)); }
-                if (model.gxsm != dmodel.gxsm) { arrline.Add(DbWrite.RzObjWrite("gxsm", logArray, dmodel.gxsm, model.gxsm, rzjob, Czy.dwid)); }
-                if (model.bz != dmodel.bz) { arrline.Add(DbWrite.RzObjWrite("bz", logArray, dmodel.bz, model.bz, rzjob, Czy.dwid)); }
-                if (model.zt != dmodel.zt) { arrline.Add(DbWrite.RzObjWrite("zt", logArray, dmodel.zt, model.zt, rzjob, Czy.dwid)); }
-                if (model.cjrq != dmodel.cjrq) { arrline.Add(DbWrite.RzObjWrite("cjrq", logArray, dmodel.cjrq, model.cjrq, rzjob, Czy.dwid)); }
-                if (model.cjr != dmodel.cjr) { arrline.Add(DbWrite.RzObjWrite("cjr", logArray, dmodel.cjr, model.cjr, rzjob, Czy.dwid)); }
-                if (model.cjrid != dmodel.cjrid) { arrline.Add(DbWrite.RzObjWrite("cjrid", logArray, dmodel.cjrid, model.cjrid, rzjob, Czy.dwid)); }
-                if (model.last_modified != dmodel.last_modified) { arrline.Add(DbWrite.RzObjWrite("last_modified", logArray, dmodel.last_modified, model.last_modified, rzjob, Czy.dwid)); }
+                if (model.yhid != dmodel.yhid) { arrline.Add(DbWrite.RzObjWrite("yhid", fileArr, dmodel.yhid, model.yhid, rzjob, Czy.dwid)); }
+                if (model.sjid != dmodel.sjid) { arrline.Add(DbWrite.RzObjWrite("sjid", fileArr, dmodel.sjid, model.sjid, rzjob, Czy.dwid)); }
+                if (model.dwid != dmodel.dwid) { arrline.Add(DbWrite.RzObjWrite("dwid", fileArr, dmodel.dwid, model.dwid, rzjob, Czy.dwid)); }
+                if (model.gxr != dmodel.gxr) { arrline.Add(DbWrite.RzObjWrite("gxr", fileArr, dmodel.gxr, model.gxr, rzjob, Czy.dwid)); }
+                if (model.gxrid != dmodel.gxrid) { arrline.Add(DbWrite.RzObjWrite("gxrid", fileArr, dmodel.gxrid, model.gxrid, rzjob, Czy.dwid)); }
+                if (model.gxrq != dmodel.gxrq) { arrline.Add(DbWrite.RzObjWrite("gxrq", fileArr, dmodel.gxrq, model.gxrq, rzjob, Czy.dwid)); }
+                if (model.gxcs != dmodel.gxcs) { arrline.Add(DbWrite.RzObjWrite("gxcs", fileArr, dmodel.gxcs, model.gxcs, rzjob, Czy.dwid)); }
+                if (model.gxcs_jg != dmodel.gxcs_jg) { arrline.Add(DbWrite.RzObjWrite("gxcs_jg", fileArr, dmodel.gxcs_jg, model.gxcs_jg, rzjob, Czy.dwid)); }
+                if (model.gxsm != dmodel.gxsm) { arrline.Add(DbWrite.RzObjWrite("gxsm", fileArr, dmodel.gxsm, model.gxsm, rzjob, Czy.dwid)); }
+                if (model.bz != dmodel.bz) { arrline.Add(DbWrite.RzObjWrite("bz", fileArr, dmodel.bz, model.bz, rzjob, Czy.dwid)); }
+                if (model.zt != dmodel.zt) { arrline.Add(DbWrite.RzObjWrite("zt", fileArr, dmodel.zt, model.zt, rzjob, Czy.dwid)); }
+                if (model.cjrq != dmodel.cjrq) { arrline.Add(DbWrite.RzObjWrite("cjrq", fileArr, dmodel.cjrq, model.cjrq, rzjob, Czy.dwid)); }
+                if (model.cjr != dmodel.cjr) { arrline.Add(DbWrite.RzObjWrite("cjr", fileArr, dmodel.cjr, model.cjr, rzjob, Czy.dwid)); }
+                if (model.cjrid != dmodel.cjrid) { arrline.Add(DbWrite.RzObjWrite("cjrid", fileArr, dmodel.cjrid, model.cjrid, rzjob, Czy.dwid)); }
+                if (model.last_modified != dmodel.last_modified) { arrline.Add(DbWrite.RzObjWrite("last_modified", fileArr, dmodel.last_modified, model.last_modified, rzjob, Czy.dwid)); }
             }
             return arrline;
         }
@@ -520,8 +520,8 @@ namespace DbSql
         /// <returns></returns>
         static JObject RzPubModel(db.sj_yw_yhgx model, string status, string rzbz, loginCzy Czy)
         {
-            JArray logArray = DbWrite.fileArr("sj_yw_yhgx", "1");//获取一个对象的文件结构
-            JObject jobobj = JObject.Parse(JsonConvert.SerializeObject(model));
+            JArray fileArr = DbWrite.fileArr("sj_yw_yhgx", "1");//获取一个对象的文件结构
+            JObject modelObj = JObject.Parse(JsonConvert.SerializeObject(model));
             JObject jo = new JObject();
             jo.Add("yhid", Czy.yhid);               //所属网点
             jo.Add("rzid", Guid.NewGuid().ToString("N"));          //日志id
@@ -531,7 +531,7 @@ namespace DbSql
             jo.Add("status", String.IsNullOrEmpty(status) ? "edit" : status);      //操作状态
             jo.Add("rzbz", String.IsNullOrEmpty(rzbz) ? "数据变更" : rzbz);      //日志备注
             jo.Add("tbname", "sj_yw_yhgx");                        //表名
-            DbWrite.fileWrite(jo, jobobj, logArray);//添加初始添加旧数据
+            DbWrite.fileWrite(jo, modelObj, fileArr);//添加初始添加旧数据
             return jo;
         }
         #endregion

@@ -576,73 +576,73 @@ namespace DbSql
         /// </summary>
         public static JArray RzWrite(db.WorkRecord model, string status, string rzbz, loginCzy Czy)
         {
-            JArray rzSqlList = new JArray();
+            JArray rzArr = new JArray();
             db.WorkRecord info = GetModel(model.yhid, model.gdid);
             if (info != null)
             {
                 JArray fileArrs = DbWrite.fileArr("sj_yw_gdjl");
                 JObject rzInfo = RzPubModel(model, status, rzbz, Czy);
                 if (model.yhid != info.yhid)
-                    rzSqlList.Add(DbWrite.RzObjWrite("yhid", fileArrs, info.yhid, model.yhid, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("yhid", fileArrs, info.yhid, model.yhid, rzInfo, Czy.dwid));
                 if (model.gdid != info.gdid)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdid", fileArrs, info.gdid, model.gdid, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdid", fileArrs, info.gdid, model.gdid, rzInfo, Czy.dwid));
                 if (model.gdlx != info.gdlx)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdlx", fileArrs, info.gdlx, model.gdlx, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdlx", fileArrs, info.gdlx, model.gdlx, rzInfo, Czy.dwid));
                 if (model.dh != info.dh)
-                    rzSqlList.Add(DbWrite.RzObjWrite("dh", fileArrs, info.dh, model.dh, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("dh", fileArrs, info.dh, model.dh, rzInfo, Czy.dwid));
                 if (model.gdrq != info.gdrq)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdrq", fileArrs, info.gdrq, model.gdrq, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdrq", fileArrs, info.gdrq, model.gdrq, rzInfo, Czy.dwid));
                 if (model.gdtitle != info.gdtitle)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdtitle", fileArrs, info.gdtitle, model.gdtitle, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdtitle", fileArrs, info.gdtitle, model.gdtitle, rzInfo, Czy.dwid));
                 if (model.gdlr != info.gdlr)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdlr", fileArrs, info.gdlr, model.gdlr, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdlr", fileArrs, info.gdlr, model.gdlr, rzInfo, Czy.dwid));
                 if (model.tjyhid != info.tjyhid)
-                    rzSqlList.Add(DbWrite.RzObjWrite("tjyhid", fileArrs, info.tjyhid, model.tjyhid, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("tjyhid", fileArrs, info.tjyhid, model.tjyhid, rzInfo, Czy.dwid));
                 if (model.tjyhmc != info.tjyhmc)
-                    rzSqlList.Add(DbWrite.RzObjWrite("tjyhmc", fileArrs, info.tjyhmc, model.tjyhmc, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("tjyhmc", fileArrs, info.tjyhmc, model.tjyhmc, rzInfo, Czy.dwid));
                 if (model.tjdwid != info.tjdwid)
-                    rzSqlList.Add(DbWrite.RzObjWrite("tjdwid", fileArrs, info.tjdwid, model.tjdwid, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("tjdwid", fileArrs, info.tjdwid, model.tjdwid, rzInfo, Czy.dwid));
                 if (model.tjdwmc != info.tjdwmc)
-                    rzSqlList.Add(DbWrite.RzObjWrite("tjdwmc", fileArrs, info.tjdwmc, model.tjdwmc, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("tjdwmc", fileArrs, info.tjdwmc, model.tjdwmc, rzInfo, Czy.dwid));
                 if (model.tjr != info.tjr)
-                    rzSqlList.Add(DbWrite.RzObjWrite("tjr", fileArrs, info.tjr, model.tjr, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("tjr", fileArrs, info.tjr, model.tjr, rzInfo, Czy.dwid));
                 if (model.tjrid != info.tjrid)
-                    rzSqlList.Add(DbWrite.RzObjWrite("tjrid", fileArrs, info.tjrid, model.tjrid, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("tjrid", fileArrs, info.tjrid, model.tjrid, rzInfo, Czy.dwid));
                 if (model.gdsl != info.gdsl)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdsl", fileArrs, info.gdsl, model.gdsl, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdsl", fileArrs, info.gdsl, model.gdsl, rzInfo, Czy.dwid));
                 if (model.gdsl_sj != info.gdsl_sj)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdsl_sj", fileArrs, info.gdsl_sj, model.gdsl_sj, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdsl_sj", fileArrs, info.gdsl_sj, model.gdsl_sj, rzInfo, Czy.dwid));
                 if (model.gdsl_slr != info.gdsl_slr)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdsl_slr", fileArrs, info.gdsl_slr, model.gdsl_slr, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdsl_slr", fileArrs, info.gdsl_slr, model.gdsl_slr, rzInfo, Czy.dwid));
                 if (model.gdsl_slrid != info.gdsl_slrid)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdsl_slrid", fileArrs, info.gdsl_slrid, model.gdsl_slrid, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdsl_slrid", fileArrs, info.gdsl_slrid, model.gdsl_slrid, rzInfo, Czy.dwid));
                 if (model.gdsl_sljg != info.gdsl_sljg)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdsl_sljg", fileArrs, info.gdsl_sljg, model.gdsl_sljg, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdsl_sljg", fileArrs, info.gdsl_sljg, model.gdsl_sljg, rzInfo, Czy.dwid));
                 if (model.gdsl_sljgsm != info.gdsl_sljgsm)
-                    rzSqlList.Add(DbWrite.RzObjWrite("gdsl_sljgsm", fileArrs, info.gdsl_sljgsm, model.gdsl_sljgsm, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("gdsl_sljgsm", fileArrs, info.gdsl_sljgsm, model.gdsl_sljgsm, rzInfo, Czy.dwid));
                 if (model.bz != info.bz)
-                    rzSqlList.Add(DbWrite.RzObjWrite("bz", fileArrs, info.bz, model.bz, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("bz", fileArrs, info.bz, model.bz, rzInfo, Czy.dwid));
                 if (model.zt != info.zt)
-                    rzSqlList.Add(DbWrite.RzObjWrite("zt", fileArrs, info.zt, model.zt, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("zt", fileArrs, info.zt, model.zt, rzInfo, Czy.dwid));
                 if (model.cjrq != info.cjrq)
-                    rzSqlList.Add(DbWrite.RzObjWrite("cjrq", fileArrs, info.cjrq, model.cjrq, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("cjrq", fileArrs, info.cjrq, model.cjrq, rzInfo, Czy.dwid));
                 if (model.last_modified != info.last_modified)
-                    rzSqlList.Add(DbWrite.RzObjWrite("last_modified", fileArrs, info.last_modified, model.last_modified, rzInfo, Czy.dwid));
+                    rzArr.Add(DbWrite.RzObjWrite("last_modified", fileArrs, info.last_modified, model.last_modified, rzInfo, Czy.dwid));
             }
-            return rzSqlList;
+            return rzArr;
         }
         /// <summary>
         /// 列表日志写入
         /// </summary>
         public static JArray RzWriteList(List<db.WorkRecord> models, string status, string rzbz, loginCzy Czy)
         {
-            JArray rzSqlList = new JArray();
+            JArray rzArr = new JArray();
             foreach (db.WorkRecord model in models)
             {
-                JArray sql = RzWrite(model, status, rzbz, Czy);
-                rzSqlList.Merge(sql);
+                JArray modelRzArr = RzWrite(model, status, rzbz, Czy);
+                rzArr.Merge(modelRzArr);
             }
-            return rzSqlList;
+            return rzArr;
         }
         /// <summary>
         /// 日志模型填充

@@ -531,8 +531,8 @@ namespace DbSql
             JArray arr = new JArray(); //需返回的保存日志json
             foreach (db.YwryRecord model in models)
             {
-                JArray arr1 = RzWrite(model, status, rzbz, Czy);
-                arr.Merge(arr1);
+                JArray modelRzArr = RzWrite(model, status, rzbz, Czy);
+                arr.Merge(modelRzArr);
             }
 
             return arr;
@@ -544,7 +544,7 @@ namespace DbSql
         static JObject RzPubModel(db.YwryRecord model, string status, string rzbz, loginCzy Czy)
         {
             JArray fileArr = DbWrite.fileArr("dm_yw_ywry", "1");
-            JObject model2 = JObject.Parse(JsonConvert.SerializeObject(model));
+            JObject modelObj = JObject.Parse(JsonConvert.SerializeObject(model));
 
             JObject json = new JObject();
             json.Add("yhid", Czy.yhid);
@@ -555,7 +555,7 @@ namespace DbSql
             json.Add("status", string.IsNullOrEmpty(status) ? "edit" : status);
             json.Add("rzbz", string.IsNullOrEmpty(rzbz) ? "数据变更" : rzbz);
             json.Add("tbname", "dm_yw_ywry");
-            DbWrite.fileWrite(json, model2, fileArr);
+            DbWrite.fileWrite(json, modelObj, fileArr);
 
             return json;
         }

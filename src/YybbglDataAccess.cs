@@ -578,19 +578,19 @@ namespace DbSql
         {
 
             JArray filejson = DbWrite.fileArr("sj_yw_yybbgl", "1");
-            JObject oldmodel = JObject.Parse(JsonConvert.SerializeObject(model));
-            JObject newmodel = new JObject();
-            newmodel.Add("yhid", Czy.yhid);
-            newmodel.Add("rzid", System.Guid.NewGuid().ToString("N"));
-            newmodel.Add("czyid", Czy.czyid);
-            newmodel.Add("czyxm", Czy.xm);
-            newmodel.Add("rq", System.DateTime.Now);
-            newmodel.Add("status", string.IsNullOrEmpty(status) ? "edit" : status);
-            newmodel.Add("rzbz", string.IsNullOrEmpty(rzbz) ? "数据变更" : rzbz);
-            newmodel.Add("tbname", "sj_yw_yybbgl");
-            DbWrite.fileWrite(newmodel, oldmodel, filejson);
+            JObject modelObj = JObject.Parse(JsonConvert.SerializeObject(model));
+            JObject pubmodel = new JObject();
+            pubmodel.Add("yhid", Czy.yhid);
+            pubmodel.Add("rzid", System.Guid.NewGuid().ToString("N"));
+            pubmodel.Add("czyid", Czy.czyid);
+            pubmodel.Add("czyxm", Czy.xm);
+            pubmodel.Add("rq", System.DateTime.Now);
+            pubmodel.Add("status", string.IsNullOrEmpty(status) ? "edit" : status);
+            pubmodel.Add("rzbz", string.IsNullOrEmpty(rzbz) ? "数据变更" : rzbz);
+            pubmodel.Add("tbname", "sj_yw_yybbgl");
+            DbWrite.fileWrite(pubmodel, modelObj, filejson);
 
-            return newmodel;
+            return pubmodel;
         }
 		#endregion
 
