@@ -142,7 +142,7 @@ namespace DbSql
         /// </summary>
         public static List<db.ProductRecord> GetModelFilter(string yhid, string strWhere)
         {
-            List<db.ProductRecord> model = new List<db.ProductRecord>();
+            List<db.ProductRecord> list = new List<db.ProductRecord>();
             string sql = "select *,cpid as 'key' from " + DBCore.ConfigSetting._US + ".dbo.dm_yw_cpxx where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere;
 
             DataSet ds = DBCore.DbHelper.Query(sql);
@@ -150,9 +150,9 @@ namespace DbSql
             ds.Dispose();
             if (dt.Rows.Count > 0)
             {
-                model = GetModel(dt);
+                list = GetModel(dt);
             }
-            return model;
+            return list;
         }
 
         /// <summary>

@@ -134,42 +134,42 @@ strSql.Append(" where 1=1 and zt= 0 and sjid=" + SetFieldValue.GetStringFieldVal
 		public static List<SystemSetting> GetModel(DataTable dt)
 		{
 			List<SystemSetting> list = new List<SystemSetting>();
-            foreach (DataRow reader in dt.Rows)
+            foreach (DataRow row in dt.Rows)
             {
 				SystemSetting model = new SystemSetting();
 
-                				                if (!(reader["yhid"] is DBNull))
-                    model.yhid = Convert.ToString(reader["yhid"]);
-                				                if (!(reader["sjid"] is DBNull))
-                    model.sjid = Convert.ToString(reader["sjid"]);
-                				                if (!(reader["yyid"] is DBNull))
-                    model.yyid = Convert.ToString(reader["yyid"]);
-                				                if (!(reader["yycx"] is DBNull))
-                    model.yycx = Convert.ToString(reader["yycx"]);
-                				                if (!(reader["dm"] is DBNull))
-                    model.dm = Convert.ToString(reader["dm"]);
-                				                if (!(reader["mc"] is DBNull))
-                    model.mc = Convert.ToString(reader["mc"]);
-                				                if (!(reader["ty"] is DBNull))
-                    model.ty = Convert.ToBoolean(reader["ty"]);
-                				                if (!(reader["xs"] is DBNull))
-                    model.xs = Convert.ToBoolean(reader["xs"]);
-                				                if (!(reader["gd"] is DBNull))
-                    model.gd = Convert.ToBoolean(reader["gd"]);
-                				                if (!(reader["lx"] is DBNull))
-                    model.lx = Convert.ToString(reader["lx"]);
-                				                if (!(reader["dqz"] is DBNull))
-                    model.dqz = Convert.ToString(reader["dqz"]);
-                				                if (!(reader["mrz"] is DBNull))
-                    model.mrz = Convert.ToString(reader["mrz"]);
-                				                if (!(reader["qzfw"] is DBNull))
-                    model.qzfw = Convert.ToString(reader["qzfw"]);
-                				                if (!(reader["bz"] is DBNull))
-                    model.bz = Convert.ToString(reader["bz"]);
-                				                if (!(reader["zt"] is DBNull))
-                    model.zt = Convert.ToByte(reader["zt"]);
-                				                if (!(reader["last_modified"] is DBNull))
-                    model.last_modified = Convert.ToDateTime(reader["last_modified"]);
+                				                if (!(row["yhid"] is DBNull))
+                    model.yhid = Convert.ToString(row["yhid"]);
+                				                if (!(row["sjid"] is DBNull))
+                    model.sjid = Convert.ToString(row["sjid"]);
+                				                if (!(row["yyid"] is DBNull))
+                    model.yyid = Convert.ToString(row["yyid"]);
+                				                if (!(row["yycx"] is DBNull))
+                    model.yycx = Convert.ToString(row["yycx"]);
+                				                if (!(row["dm"] is DBNull))
+                    model.dm = Convert.ToString(row["dm"]);
+                				                if (!(row["mc"] is DBNull))
+                    model.mc = Convert.ToString(row["mc"]);
+                				                if (!(row["ty"] is DBNull))
+                    model.ty = Convert.ToBoolean(row["ty"]);
+                				                if (!(row["xs"] is DBNull))
+                    model.xs = Convert.ToBoolean(row["xs"]);
+                				                if (!(row["gd"] is DBNull))
+                    model.gd = Convert.ToBoolean(row["gd"]);
+                				                if (!(row["lx"] is DBNull))
+                    model.lx = Convert.ToString(row["lx"]);
+                				                if (!(row["dqz"] is DBNull))
+                    model.dqz = Convert.ToString(row["dqz"]);
+                				                if (!(row["mrz"] is DBNull))
+                    model.mrz = Convert.ToString(row["mrz"]);
+                				                if (!(row["qzfw"] is DBNull))
+                    model.qzfw = Convert.ToString(row["qzfw"]);
+                				                if (!(row["bz"] is DBNull))
+                    model.bz = Convert.ToString(row["bz"]);
+                				                if (!(row["zt"] is DBNull))
+                    model.zt = Convert.ToByte(row["zt"]);
+                				                if (!(row["last_modified"] is DBNull))
+                    model.last_modified = Convert.ToDateTime(row["last_modified"]);
                 				
 
 				list.Add(model);

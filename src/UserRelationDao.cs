@@ -121,7 +121,7 @@ namespace DbSql
         /// <returns></returns>
         public static List<db.sj_yw_yhgx> GetModel(DataTable dt)
         {
-            List<db.sj_yw_yhgx> str = new List<db.sj_yw_yhgx>();
+            List<db.sj_yw_yhgx> models = new List<db.sj_yw_yhgx>();
             foreach (DataRow dr in dt.Rows)
             {
                 db.sj_yw_yhgx model = new db.sj_yw_yhgx();
@@ -140,9 +140,9 @@ namespace DbSql
                 if (dr["cjr"] is DBNull == false) model.cjr = Convert.ToString(dr["cjr"]);
                 if (dr["cjrid"] is DBNull == false) model.cjrid = Convert.ToString(dr["cjrid"]);
                 if (dr["last_modified"] is DBNull == false) model.last_modified = Convert.ToDateTime(dr["last_modified"]);
-                str.Add(model);
+                models.Add(model);
             }
-            return str;
+            return models;
         }
 
         /// <summary>
@@ -381,7 +381,7 @@ namespace DbSql
         /// <returns></returns>
         public static ArrayList InsertUpdateSqlForValue(List<db.sj_yw_yhgx> List)
         {
-            ArrayList str = new ArrayList();
+            ArrayList StrSqlList = new ArrayList();
             foreach (db.sj_yw_yhgx model in List)
             {
                 StringBuilder strSql = new StringBuilder();
@@ -396,7 +396,7 @@ namespace DbSql
                     {
                         strSql.Append(UpdateSqlForValue(model));
                     }
-                    str.Add(strSql.ToString());
+                    StrSqlList.Add(strSql.ToString());
                 }
                 else
                 {
@@ -408,10 +408,10 @@ namespace DbSql
                     strSql.Append(" BEGIN ");
                     strSql.Append(AddSqlForValue(model));
                     strSql.Append(" END;");
-                    str.Add(strSql.ToString().Trim(';'));
+                    StrSqlList.Add(strSql.ToString().Trim(';'));
                 }
             }
-            return str;
+            return StrSqlList;
         }
 
         /// <summary>

@@ -316,9 +316,9 @@ namespace DbSql
         /// </summary>
         public static db.WorkRecord GetModel(string yhid, string gdid)
         {
-            string strWhere = "select * from " + ConfigSetting._US + ".dbo.sj_yw_gdjl where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and gdid='" + SqlText(gdid) + "'";
+            string strSql = "select * from " + ConfigSetting._US + ".dbo.sj_yw_gdjl where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and gdid='" + SqlText(gdid) + "'";
             db.WorkRecord model = new db.WorkRecord();
-            DbDataReader dr = DbHelper.ExecuteReader(strWhere);
+            DbDataReader dr = DbHelper.ExecuteReader(strSql);
             if (dr.Read())
             {
                 model = GetModel(dr);
@@ -352,8 +352,8 @@ namespace DbSql
         /// </summary>
         public static bool Exists(string yhid, string gdid)
         {
-            string strWhere = "select count(1) from " + ConfigSetting._US + ".dbo.sj_yw_gdjl where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and gdid='" + SqlText(gdid) + "'";
-            object obj = DbHelper.GetSingle(strWhere);
+            string strSql = "select count(1) from " + ConfigSetting._US + ".dbo.sj_yw_gdjl where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and gdid='" + SqlText(gdid) + "'";
+            object obj = DbHelper.GetSingle(strSql);
             if (obj == null)
             {
                 return false;

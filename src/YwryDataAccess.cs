@@ -185,7 +185,7 @@ namespace DbSql
 		/// <param name="strWhere">条件</param>
 		public static List<db.YwryRecord> GetModelFilter(string yhid,string strWhere)
 		{
-            List<db.YwryRecord> model = new List<db.YwryRecord>();
+            List<db.YwryRecord> list = new List<db.YwryRecord>();
             string strSql = "select *,czyid as 'key' from " + DBCore.ConfigSetting._US + ".dbo.dm_yw_ywry where 1 = 1 and zt = 0"+" and yhid='" +EscapeLiteral(yhid)+"' "+ strWhere;
             DataSet ds = DbHelper.Query(strSql);
 
@@ -194,10 +194,10 @@ namespace DbSql
             ds.Dispose();
             if (dt.Rows.Count > 0)
             {
-                model = GetModel(dt);
+                list = GetModel(dt);
             }
 
-            return model;
+            return list;
 		}
 
         /// <summary>
