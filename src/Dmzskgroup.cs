@@ -345,58 +345,58 @@ namespace DbSql
         public static JArray RzWrite(dm_zsk_group model,string status,string rzbz, loginCzy Czy)
         {
             JArray modelJsonArr=new JArray();
-            dm_zsk_group modelChange = GetModel(model.yhid,model.groupid);
-            if (modelChange != null)
+            dm_zsk_group oldModel = GetModel(model.yhid,model.groupid);
+            if (oldModel != null)
             {
             JArray jsonArr = DbWrite.fileArr("dm_zsk_group");
             JObject modelJson=RzPubModel(model,status,rzbz, Czy);
-                if (model.yhid != modelChange.yhid)
+                if (model.yhid != oldModel.yhid)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("yhid",jsonArr,modelChange.yhid,model.yhid,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("yhid",jsonArr,oldModel.yhid,model.yhid,modelJson, Czy.dwid));
                 }
-                if (model.groupid != modelChange.groupid)
+                if (model.groupid != oldModel.groupid)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("groupid",jsonArr,modelChange.groupid,model.groupid,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("groupid",jsonArr,oldModel.groupid,model.groupid,modelJson, Czy.dwid));
                 }
-                if (model.groupname != modelChange.groupname)
+                if (model.groupname != oldModel.groupname)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("groupname",jsonArr,modelChange.groupname,model.groupname,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("groupname",jsonArr,oldModel.groupname,model.groupname,modelJson, Czy.dwid));
                 }
-                if (model.totalnum != modelChange.totalnum)
+                if (model.totalnum != oldModel.totalnum)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("totalnum",jsonArr,modelChange.totalnum,model.totalnum,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("totalnum",jsonArr,oldModel.totalnum,model.totalnum,modelJson, Czy.dwid));
                 }
-                if (model.groupinfo != modelChange.groupinfo)
+                if (model.groupinfo != oldModel.groupinfo)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("groupinfo",jsonArr,modelChange.groupinfo,model.groupinfo,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("groupinfo",jsonArr,oldModel.groupinfo,model.groupinfo,modelJson, Czy.dwid));
                 }
-                if (model.bz != modelChange.bz)
+                if (model.bz != oldModel.bz)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("bz",jsonArr,modelChange.bz,model.bz,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("bz",jsonArr,oldModel.bz,model.bz,modelJson, Czy.dwid));
                 }
-                if (model.dwid != modelChange.dwid)
+                if (model.dwid != oldModel.dwid)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("dwid",jsonArr,modelChange.dwid,model.dwid,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("dwid",jsonArr,oldModel.dwid,model.dwid,modelJson, Czy.dwid));
                 }
-                if (model.zt != modelChange.zt)
+                if (model.zt != oldModel.zt)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("zt",jsonArr,modelChange.zt,model.zt,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("zt",jsonArr,oldModel.zt,model.zt,modelJson, Czy.dwid));
                 }
-                if (model.cjrq != modelChange.cjrq)
+                if (model.cjrq != oldModel.cjrq)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("cjrq",jsonArr,modelChange.cjrq,model.cjrq,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("cjrq",jsonArr,oldModel.cjrq,model.cjrq,modelJson, Czy.dwid));
                 }
-                if (model.cjr != modelChange.cjr)
+                if (model.cjr != oldModel.cjr)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("cjr",jsonArr,modelChange.cjr,model.cjr,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("cjr",jsonArr,oldModel.cjr,model.cjr,modelJson, Czy.dwid));
                 }
-                if (model.cjrid != modelChange.cjrid)
+                if (model.cjrid != oldModel.cjrid)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("cjrid",jsonArr,modelChange.cjrid,model.cjrid,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("cjrid",jsonArr,oldModel.cjrid,model.cjrid,modelJson, Czy.dwid));
                 }
-                if (model.last_modified != modelChange.last_modified)
+                if (model.last_modified != oldModel.last_modified)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("last_modified",jsonArr,modelChange.last_modified,model.last_modified,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("last_modified",jsonArr,oldModel.last_modified,model.last_modified,modelJson, Czy.dwid));
                 }
             }
             return modelJsonArr;

@@ -399,12 +399,12 @@ namespace DbSql
 		/// </summary>
 		public static void Delete(string zdxmid,string yhid)
 		{
-			var modle = GetModel(zdxmid, yhid );
-			if (modle != null)
+			var model = GetModel(zdxmid, yhid );
+			if (model != null)
 			{
-				modle.zt = 1;
-			    modle.last_modified = System.DateTime.Now;
-				Update( modle );
+				model.zt = 1;
+			    model.last_modified = System.DateTime.Now;
+				Update( model );
 			}
 			
 		}

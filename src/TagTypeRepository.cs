@@ -317,8 +317,8 @@ namespace DbSql
                 StringBuilder strSql = new StringBuilder();
                 if (ConfigSetting._providerName == "MySql.Data.MySqlClient")
                 {
-                    dm_zsk_tagtype dmzsktagtypeModelA = GetModel(model.yhid,model.id);
-                    if (dmzsktagtypeModelA == null)
+                    dm_zsk_tagtype dmzsktagtypeModel = GetModel(model.yhid,model.id);
+                    if (dmzsktagtypeModel == null)
                     {
                         strSql.Append(AddSqlForValue(model));
                     }
@@ -352,8 +352,8 @@ namespace DbSql
                 StringBuilder strSql = new StringBuilder();
                 if (ConfigSetting._providerName == "MySql.Data.MySqlClient")
                 {
-                    dm_zsk_tagtype dmzsktagtypeModelA = GetModel(model.yhid,model.id);
-                    if (dmzsktagtypeModelA == null)
+                    dm_zsk_tagtype dmzsktagtypeModel = GetModel(model.yhid,model.id);
+                    if (dmzsktagtypeModel == null)
                     {
                         strSql.Append(AddSqlForValue(model));
                     }
