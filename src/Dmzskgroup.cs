@@ -119,7 +119,7 @@ namespace DbSql
         }        
         public static dm_zsk_group GetModel(string yhid,string groupid)
         {
-            string strSql = "select * from "+ConfigSetting._HT+".dbo.dm_zsk_group where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "'" + " and groupid='" + SqlText(groupid) + "'";
+            string strSql = "select * from "+ConfigSetting._HT+".dbo.dm_zsk_group where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and groupid='" + SqlText(groupid) + "'";
             dm_zsk_group model;
             System.Data.Common.DbDataReader DR = DbHelper.ExecuteReader(strSql);
             if (DR.Read())
@@ -151,12 +151,12 @@ namespace DbSql
         #region 数据存在性检测
         public static bool Exists(string yhid,string groupid)
         {
-            string strSql = "select count(1) from "+ConfigSetting._HT+".dbo.dm_zsk_group where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "'" + " and groupid='" + SqlText(groupid) + "'";
+            string strSql = "select count(1) from "+ConfigSetting._HT+".dbo.dm_zsk_group where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and groupid='" + SqlText(groupid) + "'";
             object obj = DbHelper.GetSingle(strSql);
             if (obj == null) {
                 return false;
             } else {
-                return (Convert.ToInt32(obj) > 0  ? true : false);
+                return Convert.ToInt32(obj) > 0;
             }
         }
         #endregion 数据存在性检测

@@ -265,7 +265,7 @@ namespace DbSql
             }
             else
             {
-                return (Convert.ToInt32(obj) > 0) ? true : false;
+                return Convert.ToInt32(obj) > 0;
             }
         }
         #endregion  Exists

@@ -533,8 +533,7 @@ namespace DbSql
         {
             try
             {
-                Newtonsoft.Json.Linq.JArray jarr = xzdqDataInit();
-                return jarr;
+                return xzdqDataInit();
             }
             catch (Exception ex)
             {
@@ -549,12 +548,10 @@ namespace DbSql
         {
             try
             {
-                Newtonsoft.Json.Linq.JArray jarr;
                 string sql = "select dqid as [key],dqid_f,xzjb,dqmc as title,dqid as value,dqmc as label from " + ConfigSetting._US + ".dbo.bz_xzdq where zt=0 and yhid='000000' and xzjb<6 order by dqid asc,xzjb desc";
                 DataTable dt = DbHelper.Query(sql).Tables[0];
                 dt.Dispose();
-                jarr = xzdqRowsLoad(dt, "0", 1);
-                return jarr;
+                return xzdqRowsLoad(dt, "0", 1);
             }
             catch (Exception ex)
             {
@@ -595,8 +592,7 @@ namespace DbSql
         /// <returns></returns>
         public static Newtonsoft.Json.Linq.JArray xzdqListLoad(string dqid)
         {
-            Newtonsoft.Json.Linq.JArray jarr = DbHelper.QueryArr("select dqid as [key],dqid_f,xzjb,dqmc as title,dqid as value,dqmc as label from " + ConfigSetting._US + ".dbo.bz_xzdq where zt=0 and yhid='000000' and dqid_f='" + SqlText(dqid) + "' order by dqid asc,xzjb desc");
-            return jarr;
+            return DbHelper.QueryArr("select dqid as [key],dqid_f,xzjb,dqmc as title,dqid as value,dqmc as label from " + ConfigSetting._US + ".dbo.bz_xzdq where zt=0 and yhid='000000' and dqid_f='" + SqlText(dqid) + "' order by dqid asc,xzjb desc");
         }
         #endregion
     }

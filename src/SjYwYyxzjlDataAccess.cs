@@ -130,7 +130,7 @@ namespace DbSql
         public static List<sj_yw_yyxzjl> GetModelFilter(string yhid, string strWhere)
         {
             List<sj_yw_yyxzjl> List = new List<sj_yw_yyxzjl>();
-            string sql = "select *,xzid as 'key' from " + DBCore.ConfigSetting._US + ".dbo.sj_yw_yyxzjl where 1 = 1 and zt = 0" + " and yhid='" + EscapeSql(yhid) + "' " + strWhere + "";
+            string sql = "select *,xzid as 'key' from " + DBCore.ConfigSetting._US + ".dbo.sj_yw_yyxzjl where 1 = 1 and zt = 0 and yhid='" + EscapeSql(yhid) + "' " + strWhere + "";
             DataTable dt = DBCore.DbHelper.Query(sql).Tables[0];
             dt.Dispose();
             if (dt.Rows.Count > 0)

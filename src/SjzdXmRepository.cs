@@ -85,7 +85,7 @@ namespace DbSql
 			strSql.Append(",sm = " + SetFieldValue.GetStringFieldValue(model.sm));
 			strSql.Append(",zt = " + SetFieldValue.GetStringFieldValue(model.zt));
 			strSql.Append(",last_modified = " + SetFieldValue.GetStringFieldValue(model.last_modified));
-			strSql.Append(" where 1=1 and zt= " + 0 + " and zdxmid=" + SetFieldValue.GetStringFieldValue(model.zdxmid) );
+			strSql.Append(" where 1=1 and zt= 0 and zdxmid=" + SetFieldValue.GetStringFieldValue(model.zdxmid) );
 			strSql.Append(" and yhid=" + SetFieldValue.GetStringFieldValue(model.yhid) );
 			return strSql.ToString();
 		}
@@ -345,7 +345,7 @@ namespace DbSql
 			}
 			else
 			{
-                strSql.Append("IF EXISTS(SELECT yhid FROM " +ConfigSetting._US+".dbo.bz_sjzd_xm where 1=1 and zt="+0+" and zdxmid='"+SqlText(model.zdxmid) + "' and yhid='"+SqlText(model.yhid) + "')");
+                strSql.Append("IF EXISTS(SELECT yhid FROM " +ConfigSetting._US+".dbo.bz_sjzd_xm where 1=1 and zt=0 and zdxmid='"+SqlText(model.zdxmid) + "' and yhid='"+SqlText(model.yhid) + "')");
 				strSql.Append(" BEGIN ");
 				strSql.Append(UpdateSqlForValue( model ) );
 				strSql.Append(" END");
@@ -380,7 +380,7 @@ namespace DbSql
 				}
 				else
 				{
-                    strSql.Append("IF EXISTS(SELECT yhid FROM " +ConfigSetting._US+".dbo.bz_sjzd_xm where 1=1 and zt="+0+" and zdxmid='"+SqlText(model.zdxmid) + "' and yhid='"+SqlText(model.yhid) + "')");
+                    strSql.Append("IF EXISTS(SELECT yhid FROM " +ConfigSetting._US+".dbo.bz_sjzd_xm where 1=1 and zt=0 and zdxmid='"+SqlText(model.zdxmid) + "' and yhid='"+SqlText(model.yhid) + "')");
 					strSql.Append(" BEGIN ");
 					strSql.Append(UpdateSqlForValue( model ) );
 					strSql.Append(" END");

@@ -212,7 +212,7 @@ strSql.Append(" where 1=1 and zt= 0 and sjid=" + SetFieldValue.GetStringFieldVal
             {
                 if (dt.Rows.Count > 0)
                 {
-                    list = (GetModel(dt));
+                    list = GetModel(dt);
                 }
             }
             return list;
@@ -514,8 +514,7 @@ strSql.Append(" where 1=1 and zt= 0 and sjid=" + SetFieldValue.GetStringFieldVal
         {
             JObject _obj = new JObject();
             JArray FileArr = DbWrite.fileArr("bz_xtsz", "1");
-            var _str = Newtonsoft.Json.JsonConvert.SerializeObject(model);
-            JObject _modelObj = JObject.Parse(_str); ;
+            JObject _modelObj = JObject.Parse(JsonConvert.SerializeObject(model));
             _obj.Add("yhid", Czy.yhid);
             _obj.Add("rzid", Guid.NewGuid().ToString("N"));
             _obj.Add("czyid", Czy.czyid);

@@ -190,7 +190,7 @@ namespace DbSql
             }
             else
             {
-                return Convert.ToInt32(intstatus) > 0 ? true : false;
+                return Convert.ToInt32(intstatus) > 0;
             }
         }
         #endregion
@@ -259,7 +259,7 @@ namespace DbSql
         /// </summary>
         public static string AddSql(UserRegistrationRecord model)
         {
-            return (AddSqlForValue(model));
+            return AddSqlForValue(model);
         }
         /// <summary>
         /// 返回新增的sql语句
@@ -285,7 +285,7 @@ namespace DbSql
         /// </summary>
         public static string UpdateSql(UserRegistrationRecord model)
         {
-            return (UpdateSqlForValue(model));
+            return UpdateSqlForValue(model);
         }
         /// <summary>
         /// 返回更新的sql语句

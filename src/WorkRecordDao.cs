@@ -317,7 +317,7 @@ namespace DbSql
         public static db.WorkRecord GetModel(string yhid, string gdid)
         {
             string strSql = "select * from " + ConfigSetting._US + ".dbo.sj_yw_gdjl where 1 = 1 and zt = 0 and yhid='" + SqlText(yhid) + "' and gdid='" + SqlText(gdid) + "'";
-            db.WorkRecord model = new db.WorkRecord();
+            db.WorkRecord model;
             DbDataReader dr = DbHelper.ExecuteReader(strSql);
             if (dr.Read())
             {

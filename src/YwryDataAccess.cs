@@ -64,7 +64,7 @@ namespace DbSql
 			strSql.Append(",cjr = " +SetFieldValue.GetStringFieldValue(model.cjr) );
 			strSql.Append(",cjrid = " +SetFieldValue.GetStringFieldValue(model.cjrid) );
 			strSql.Append(",last_modified = " +SetFieldValue.GetStringFieldValue(model.last_modified) );
-			strSql.Append(" where 1=1 and zt= 0 "+" and yhid=" + SetFieldValue.GetStringFieldValue(model.yhid)+ " and czyid=" + SetFieldValue.GetStringFieldValue(model.czyid));
+			strSql.Append(" where 1=1 and zt= 0  and yhid=" + SetFieldValue.GetStringFieldValue(model.yhid)+ " and czyid=" + SetFieldValue.GetStringFieldValue(model.czyid));
 
 			return strSql.ToString();
 		}
@@ -163,7 +163,7 @@ namespace DbSql
 		/// </summary>
 		public static db.YwryRecord GetModel(string yhid,string czyid)
 		{
-			string strSql = "select * from " + DBCore.ConfigSetting._US+ ".dbo.dm_yw_ywry where 1 = 1 and zt = 0"+" and yhid='" +EscapeLiteral(yhid)+"' and czyid='" +EscapeLiteral(czyid)+"'";
+			string strSql = "select * from " + DBCore.ConfigSetting._US+ ".dbo.dm_yw_ywry where 1 = 1 and zt = 0 and yhid='" +EscapeLiteral(yhid)+"' and czyid='" +EscapeLiteral(czyid)+"'";
             
             db.YwryRecord model;
             DbDataReader rdr = DbHelper.ExecuteReader(strSql);
@@ -186,7 +186,7 @@ namespace DbSql
 		public static List<db.YwryRecord> GetModelFilter(string yhid,string strWhere)
 		{
             List<db.YwryRecord> list = new List<db.YwryRecord>();
-            string strSql = "select *,czyid as 'key' from " + DBCore.ConfigSetting._US + ".dbo.dm_yw_ywry where 1 = 1 and zt = 0"+" and yhid='" +EscapeLiteral(yhid)+"' "+ strWhere;
+            string strSql = "select *,czyid as 'key' from " + DBCore.ConfigSetting._US + ".dbo.dm_yw_ywry where 1 = 1 and zt = 0 and yhid='" +EscapeLiteral(yhid)+"' "+ strWhere;
             DataSet ds = DbHelper.Query(strSql);
 
             DataTable dt = ds.Tables[0];
@@ -205,7 +205,7 @@ namespace DbSql
         /// </summary>
         public static bool Exists(string yhid,string czyid)
         {
-            string strSql = "select count(1) from " + DBCore.ConfigSetting._US+ ".dbo.dm_yw_ywry where 1 = 1 and zt = 0"+" and yhid='" +EscapeLiteral(yhid)+"' and czyid='" +EscapeLiteral(czyid)+"'";
+            string strSql = "select count(1) from " + DBCore.ConfigSetting._US+ ".dbo.dm_yw_ywry where 1 = 1 and zt = 0 and yhid='" +EscapeLiteral(yhid)+"' and czyid='" +EscapeLiteral(czyid)+"'";
             var obj = DbHelper.GetSingle(strSql);
             if (obj == null)
             {
@@ -370,7 +370,7 @@ namespace DbSql
                 }
             }
             else {
-                strSql.Append("IF EXISTS(SELECT yhid FROM " + DBCore.ConfigSetting._US+ ".dbo.dm_yw_ywry where 1=1 and zt=0 "+ "and yhid='" +EscapeLiteral(model.yhid)+"' and czyid='" +EscapeLiteral(model.czyid)+"')");
+                strSql.Append("IF EXISTS(SELECT yhid FROM " + DBCore.ConfigSetting._US+ ".dbo.dm_yw_ywry where 1=1 and zt=0 and yhid='" +EscapeLiteral(model.yhid)+"' and czyid='" +EscapeLiteral(model.czyid)+"')");
                 strSql.Append(" BEGIN ");
                 strSql.Append(UpdateSqlForValue(model));
                 strSql.Append(" END");
@@ -406,7 +406,7 @@ namespace DbSql
                     }
                 }
                 else {
-                    strSql.Append("IF EXISTS(SELECT yhid FROM " + DBCore.ConfigSetting._US+ ".dbo.dm_yw_ywry where 1=1 and zt=0 "+ "and yhid='" +EscapeLiteral(model.yhid)+"' and czyid='" +EscapeLiteral(model.czyid)+"')");
+                    strSql.Append("IF EXISTS(SELECT yhid FROM " + DBCore.ConfigSetting._US+ ".dbo.dm_yw_ywry where 1=1 and zt=0 and yhid='" +EscapeLiteral(model.yhid)+"' and czyid='" +EscapeLiteral(model.czyid)+"')");
                     strSql.Append(" BEGIN ");
                     strSql.Append(UpdateSqlForValue(model));
                     strSql.Append(" END");

@@ -221,7 +221,7 @@ namespace DbSql
             }
             else
             {
-                return (Convert.ToInt32(result) > 0 ? true : false);
+                return Convert.ToInt32(result) > 0;
             }
         }
 		/// <summary>
