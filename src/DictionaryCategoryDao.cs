@@ -14,7 +14,7 @@ using CoreModels;
 namespace DbSql
 {
     /// <summary>
-    /// 实现文档
+    /// 数据访问类:bz_sjzd_lb
     /// </summary>
 
 public class DictionaryCategoryDao

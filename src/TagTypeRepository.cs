@@ -28,19 +28,19 @@ namespace DbSql
             strSql.Append("yhid,id,pid,mc,code,xh,isLeaf,leve,src,ty,bz,zt,last_modified");
             strSql.Append(")");
             strSql.Append(" values(");
-            strSql.Append(SetFieldValue.GetStringFieldValue(model.yhid)); // Data was string.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.id)); // Data was string.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.pid)); // Data was string.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.mc)); // Data was string.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.code)); // Data was string.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.xh)); // Data was int.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.isLeaf)); // Data was bool.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.leve)); // Data was int.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.src)); // Data was string.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.ty)); // Data was bool.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.bz)); // Data was string.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.zt)); // Data was byte.;
-            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.last_modified)); // Data was DateTime.;
+            strSql.Append(SetFieldValue.GetStringFieldValue(model.yhid));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.id));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.pid));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.mc));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.code));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.xh));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.isLeaf));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.leve));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.src));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.ty));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.bz));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.zt));
+            strSql.Append("," + SetFieldValue.GetStringFieldValue(model.last_modified));
             strSql.Append(")");
             return strSql.ToString();
         }
@@ -50,17 +50,17 @@ namespace DbSql
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update " + ConfigSetting._HT + ".dbo.dm_zsk_tagtype set ");
-            strSql.Append("pid = " + SetFieldValue.GetStringFieldValue(model.pid)); // Data was string.;
-            strSql.Append(",mc = " + SetFieldValue.GetStringFieldValue(model.mc)); // Data was string.;
-            strSql.Append(",code = " + SetFieldValue.GetStringFieldValue(model.code)); // Data was string.;
-            strSql.Append(",xh = " + SetFieldValue.GetStringFieldValue(model.xh)); // Data was int.;
-            strSql.Append(",isLeaf = " + SetFieldValue.GetStringFieldValue(model.isLeaf)); // Data was bool.;
-            strSql.Append(",leve = " + SetFieldValue.GetStringFieldValue(model.leve)); // Data was int.;
-            strSql.Append(",src = " + SetFieldValue.GetStringFieldValue(model.src)); // Data was string.;
-            strSql.Append(",ty = " + SetFieldValue.GetStringFieldValue(model.ty)); // Data was bool.;
-            strSql.Append(",bz = " + SetFieldValue.GetStringFieldValue(model.bz)); // Data was string.;
-            strSql.Append(",zt = " + SetFieldValue.GetStringFieldValue(model.zt)); // Data was byte.;
-            strSql.Append(",last_modified = " + SetFieldValue.GetStringFieldValue(model.last_modified)); // Data was DateTime.;
+            strSql.Append("pid = " + SetFieldValue.GetStringFieldValue(model.pid));
+            strSql.Append(",mc = " + SetFieldValue.GetStringFieldValue(model.mc));
+            strSql.Append(",code = " + SetFieldValue.GetStringFieldValue(model.code));
+            strSql.Append(",xh = " + SetFieldValue.GetStringFieldValue(model.xh));
+            strSql.Append(",isLeaf = " + SetFieldValue.GetStringFieldValue(model.isLeaf));
+            strSql.Append(",leve = " + SetFieldValue.GetStringFieldValue(model.leve));
+            strSql.Append(",src = " + SetFieldValue.GetStringFieldValue(model.src));
+            strSql.Append(",ty = " + SetFieldValue.GetStringFieldValue(model.ty));
+            strSql.Append(",bz = " + SetFieldValue.GetStringFieldValue(model.bz));
+            strSql.Append(",zt = " + SetFieldValue.GetStringFieldValue(model.zt));
+            strSql.Append(",last_modified = " + SetFieldValue.GetStringFieldValue(model.last_modified));
             strSql.Append(" where 1=1 and zt= 0 and yhid=" + SetFieldValue.GetStringFieldValue(model.yhid) +  " and id=" + SetFieldValue.GetStringFieldValue(model.id));
             return strSql.ToString();
         }
@@ -80,19 +80,19 @@ namespace DbSql
             if (reader != null && !reader.IsClosed)
             {
                 dm_zsk_tagtype model=new dm_zsk_tagtype();
-                if(!(reader["yhid"] is DBNull)) model.yhid = Convert.ToString(reader["yhid"]); // Data was string.;
-                if(!(reader["id"] is DBNull)) model.id = Convert.ToString(reader["id"]); // Data was string.;
-                if(!(reader["pid"] is DBNull)) model.pid = Convert.ToString(reader["pid"]); // Data was string.;
-                if(!(reader["mc"] is DBNull)) model.mc = Convert.ToString(reader["mc"]); // Data was string.;
-                if(!(reader["code"] is DBNull)) model.code = Convert.ToString(reader["code"]); // Data was string.;
-                if(!(reader["xh"] is DBNull)) model.xh = Convert.ToInt32(reader["xh"]); // Data was int.;
-                if(!(reader["isLeaf"] is DBNull)) model.isLeaf = Convert.ToBoolean(reader["isLeaf"]); // Data was bool.;
-                if(!(reader["leve"] is DBNull)) model.leve = Convert.ToInt32(reader["leve"]); // Data was int.;
-                if(!(reader["src"] is DBNull)) model.src = Convert.ToString(reader["src"]); // Data was string.;
-                if(!(reader["ty"] is DBNull)) model.ty = Convert.ToBoolean(reader["ty"]); // Data was bool.;
-                if(!(reader["bz"] is DBNull)) model.bz = Convert.ToString(reader["bz"]); // Data was string.;
-                if(!(reader["zt"] is DBNull)) model.zt = Convert.ToByte(reader["zt"]); // Data was byte.;
-                if(!(reader["last_modified"] is DBNull)) model.last_modified = Convert.ToDateTime(reader["last_modified"]); // Data was DateTime.;
+                if(!(reader["yhid"] is DBNull)) model.yhid = Convert.ToString(reader["yhid"]);
+                if(!(reader["id"] is DBNull)) model.id = Convert.ToString(reader["id"]);
+                if(!(reader["pid"] is DBNull)) model.pid = Convert.ToString(reader["pid"]);
+                if(!(reader["mc"] is DBNull)) model.mc = Convert.ToString(reader["mc"]);
+                if(!(reader["code"] is DBNull)) model.code = Convert.ToString(reader["code"]);
+                if(!(reader["xh"] is DBNull)) model.xh = Convert.ToInt32(reader["xh"]);
+                if(!(reader["isLeaf"] is DBNull)) model.isLeaf = Convert.ToBoolean(reader["isLeaf"]);
+                if(!(reader["leve"] is DBNull)) model.leve = Convert.ToInt32(reader["leve"]);
+                if(!(reader["src"] is DBNull)) model.src = Convert.ToString(reader["src"]);
+                if(!(reader["ty"] is DBNull)) model.ty = Convert.ToBoolean(reader["ty"]);
+                if(!(reader["bz"] is DBNull)) model.bz = Convert.ToString(reader["bz"]);
+                if(!(reader["zt"] is DBNull)) model.zt = Convert.ToByte(reader["zt"]);
+                if(!(reader["last_modified"] is DBNull)) model.last_modified = Convert.ToDateTime(reader["last_modified"]);
                 return model;
             }
             else
@@ -108,19 +108,19 @@ namespace DbSql
             foreach (DataRow dr in dt.Rows)
             {
                 dm_zsk_tagtype model=new dm_zsk_tagtype();
-                if(!(dr["yhid"] is DBNull)) model.yhid = Convert.ToString(dr["yhid"]); // Data was string.;
-                if(!(dr["id"] is DBNull)) model.id = Convert.ToString(dr["id"]); // Data was string.;
-                if(!(dr["pid"] is DBNull)) model.pid = Convert.ToString(dr["pid"]); // Data was string.;
-                if(!(dr["mc"] is DBNull)) model.mc = Convert.ToString(dr["mc"]); // Data was string.;
-                if(!(dr["code"] is DBNull)) model.code = Convert.ToString(dr["code"]); // Data was string.;
-                if(!(dr["xh"] is DBNull)) model.xh = Convert.ToInt32(dr["xh"]); // Data was int.;
-                if(!(dr["isLeaf"] is DBNull)) model.isLeaf = Convert.ToBoolean(dr["isLeaf"]); // Data was bool.;
-                if(!(dr["leve"] is DBNull)) model.leve = Convert.ToInt32(dr["leve"]); // Data was int.;
-                if(!(dr["src"] is DBNull)) model.src = Convert.ToString(dr["src"]); // Data was string.;
-                if(!(dr["ty"] is DBNull)) model.ty = Convert.ToBoolean(dr["ty"]); // Data was bool.;
-                if(!(dr["bz"] is DBNull)) model.bz = Convert.ToString(dr["bz"]); // Data was string.;
-                if(!(dr["zt"] is DBNull)) model.zt = Convert.ToByte(dr["zt"]); // Data was byte.;
-                if(!(dr["last_modified"] is DBNull)) model.last_modified = Convert.ToDateTime(dr["last_modified"]); // Data was DateTime.;
+                if(!(dr["yhid"] is DBNull)) model.yhid = Convert.ToString(dr["yhid"]);
+                if(!(dr["id"] is DBNull)) model.id = Convert.ToString(dr["id"]);
+                if(!(dr["pid"] is DBNull)) model.pid = Convert.ToString(dr["pid"]);
+                if(!(dr["mc"] is DBNull)) model.mc = Convert.ToString(dr["mc"]);
+                if(!(dr["code"] is DBNull)) model.code = Convert.ToString(dr["code"]);
+                if(!(dr["xh"] is DBNull)) model.xh = Convert.ToInt32(dr["xh"]);
+                if(!(dr["isLeaf"] is DBNull)) model.isLeaf = Convert.ToBoolean(dr["isLeaf"]);
+                if(!(dr["leve"] is DBNull)) model.leve = Convert.ToInt32(dr["leve"]);
+                if(!(dr["src"] is DBNull)) model.src = Convert.ToString(dr["src"]);
+                if(!(dr["ty"] is DBNull)) model.ty = Convert.ToBoolean(dr["ty"]);
+                if(!(dr["bz"] is DBNull)) model.bz = Convert.ToString(dr["bz"]);
+                if(!(dr["zt"] is DBNull)) model.zt = Convert.ToByte(dr["zt"]);
+                if(!(dr["last_modified"] is DBNull)) model.last_modified = Convert.ToDateTime(dr["last_modified"]);
                 List.Add(model);
             }
             return List;

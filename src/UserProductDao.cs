@@ -150,7 +150,7 @@ namespace DbSql
         }
 
         /// <summary>
-        /// 得到一个对象实体2
+        /// 获得数据列表
         /// </summary>
         public static List<UserProduct> GetModelFilter(string yhid, string strWhere)
         {

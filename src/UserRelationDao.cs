@@ -14,7 +14,7 @@ namespace DbSql
 {
     public class UserRelationDao
     {
-        #region sql方式1
+        #region sql方式
         /// <summary>
         /// 转义sql字符串中的单引号
         /// </summary>
