@@ -349,54 +349,54 @@ namespace DbSql
             if (oldModel != null)
             {
             JArray jsonArr = DbWrite.fileArr("dm_zsk_group");
-            JObject modelJson=RzPubModel(model,status,rzbz, Czy);
+            JObject pubJson=RzPubModel(model,status,rzbz, Czy);
                 if (model.yhid != oldModel.yhid)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("yhid",jsonArr,oldModel.yhid,model.yhid,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("yhid",jsonArr,oldModel.yhid,model.yhid,pubJson, Czy.dwid));
                 }
                 if (model.groupid != oldModel.groupid)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("groupid",jsonArr,oldModel.groupid,model.groupid,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("groupid",jsonArr,oldModel.groupid,model.groupid,pubJson, Czy.dwid));
                 }
                 if (model.groupname != oldModel.groupname)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("groupname",jsonArr,oldModel.groupname,model.groupname,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("groupname",jsonArr,oldModel.groupname,model.groupname,pubJson, Czy.dwid));
                 }
                 if (model.totalnum != oldModel.totalnum)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("totalnum",jsonArr,oldModel.totalnum,model.totalnum,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("totalnum",jsonArr,oldModel.totalnum,model.totalnum,pubJson, Czy.dwid));
                 }
                 if (model.groupinfo != oldModel.groupinfo)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("groupinfo",jsonArr,oldModel.groupinfo,model.groupinfo,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("groupinfo",jsonArr,oldModel.groupinfo,model.groupinfo,pubJson, Czy.dwid));
                 }
                 if (model.bz != oldModel.bz)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("bz",jsonArr,oldModel.bz,model.bz,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("bz",jsonArr,oldModel.bz,model.bz,pubJson, Czy.dwid));
                 }
                 if (model.dwid != oldModel.dwid)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("dwid",jsonArr,oldModel.dwid,model.dwid,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("dwid",jsonArr,oldModel.dwid,model.dwid,pubJson, Czy.dwid));
                 }
                 if (model.zt != oldModel.zt)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("zt",jsonArr,oldModel.zt,model.zt,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("zt",jsonArr,oldModel.zt,model.zt,pubJson, Czy.dwid));
                 }
                 if (model.cjrq != oldModel.cjrq)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("cjrq",jsonArr,oldModel.cjrq,model.cjrq,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("cjrq",jsonArr,oldModel.cjrq,model.cjrq,pubJson, Czy.dwid));
                 }
                 if (model.cjr != oldModel.cjr)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("cjr",jsonArr,oldModel.cjr,model.cjr,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("cjr",jsonArr,oldModel.cjr,model.cjr,pubJson, Czy.dwid));
                 }
                 if (model.cjrid != oldModel.cjrid)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("cjrid",jsonArr,oldModel.cjrid,model.cjrid,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("cjrid",jsonArr,oldModel.cjrid,model.cjrid,pubJson, Czy.dwid));
                 }
                 if (model.last_modified != oldModel.last_modified)
                 {
-                    modelJsonArr.Add(DbWrite.RzObjWrite("last_modified",jsonArr,oldModel.last_modified,model.last_modified,modelJson, Czy.dwid));
+                    modelJsonArr.Add(DbWrite.RzObjWrite("last_modified",jsonArr,oldModel.last_modified,model.last_modified,pubJson, Czy.dwid));
                 }
             }
             return modelJsonArr;
@@ -406,8 +406,8 @@ namespace DbSql
             JArray modelJsonArr=new JArray();
             foreach (var model in models)
             {
-                JArray modelJson=RzWrite(model,status,rzbz, Czy);
-                modelJsonArr.Merge(modelJson);
+                JArray modelRzArr=RzWrite(model,status,rzbz, Czy);
+                modelJsonArr.Merge(modelRzArr);
             }
             return modelJsonArr;
         }
@@ -415,17 +415,17 @@ namespace DbSql
         {
             JArray jsonArr = DbWrite.fileArr("dm_zsk_group","1");
             JObject modelJson=JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(model));
-            JObject tempjson=new JObject();
-            tempjson.Add("yhid",Czy.yhid);
-            tempjson.Add("rzid",Guid.NewGuid().ToString("N"));
-            tempjson.Add("czyid",Czy.czyid);
-            tempjson.Add("czyxm",Czy.xm);
-            tempjson.Add("rq",DateTime.Now);
-            tempjson.Add("status",string.IsNullOrEmpty(status)?"edit":status);
-            tempjson.Add("rzbz",string.IsNullOrEmpty(rzbz)?"数据变更":rzbz);
-            tempjson.Add("tbname","dm_zsk_group");
-            DbWrite.fileWrite(tempjson,modelJson,jsonArr);
-            return tempjson;
+            JObject pubJson=new JObject();
+            pubJson.Add("yhid",Czy.yhid);
+            pubJson.Add("rzid",Guid.NewGuid().ToString("N"));
+            pubJson.Add("czyid",Czy.czyid);
+            pubJson.Add("czyxm",Czy.xm);
+            pubJson.Add("rq",DateTime.Now);
+            pubJson.Add("status",string.IsNullOrEmpty(status)?"edit":status);
+            pubJson.Add("rzbz",string.IsNullOrEmpty(rzbz)?"数据变更":rzbz);
+            pubJson.Add("tbname","dm_zsk_group");
+            DbWrite.fileWrite(pubJson,modelJson,jsonArr);
+            return pubJson;
         }
         #endregion 带日志
     }
